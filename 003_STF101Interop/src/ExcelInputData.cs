@@ -1,0 +1,478 @@
+/*
+ * Binds pipeline design input to worksheet cells. The private constructor, reached only through
+ * Get, builds a Mapper over an ExcelIO and pairs sheet keys with model properties in groups: steel
+ * geometry, steel material, liner, water depth and elevation, and buckle arrestor. The material
+ * class and strength maps carry validation rules whose limits are fixed from model state at
+ * construction. Most properties read their backing value through XlAsFunctional and store written
+ * values as given. The protected underscore overrides redirect to base members such as SteelSMYS
+ * or LinerSMYS, and enum input options are read back through an int cast.
+ */
+using System;
+using System.Runtime.InteropServices;
+
+using Excel = Microsoft.Office.Interop.Excel;
+using MelroVel;
+using STF101.Models;
+
+namespace STF101.Interop
+{
+    using ExcelSupplementaryRequirementU = System.Nullable<System.Boolean>;
+    using ExcelLinerEnabled = System.Nullable<System.Boolean>;
+    using ExcelArrestorEnabled = System.Nullable<System.Boolean>;
+
+    /// <summary>
+    /// Hides the type from COM clients even when the assembly is COM-visible.
+    /// </summary>
+    [ComVisible(false)]
+    public class ExcelInputData : InputData
+    {
+        private ExcelInputData(ExcelIO io)
+            : base()
+        {
+            this.Mapper = new Mapper(io);
+
+            DefineMap(k => k.SteelDiameter, x => x.SteelDiameter);
+            DefineMap(k => k.SteelDiameterInputOption, x => x.SteelDiameterInputOption);
+            DefineMap(k => k.SteelWallThicknessNominal, x => x.SteelWallThicknessNominal);
+            DefineMap(k => k.SteelWallThicknessFabricationTolerance, x => x.SteelWallThicknessFabricationTolerance);
+            DefineMap(k => k.ErosionAllowance, x => x.ErosionAllowance);
+            DefineMap(k => k.SteelWallThicknessFabricationToleranceInputOption, x => x.SteelWallThicknessFabricationToleranceInputOption);
+            DefineMap(k => k.SteelWallThicknessCorrosionAllowance, x => x.SteelWallThicknessCorrosionAllowance);
+            DefineMap(k => k.OutOfRoundness, x => x.OutOfRoundness);
+            DefineMap(k => k.GirthWeldFactor, x => x.GirthWeldFactor);
+
+            // The limit is 0.9 times SMYS resolved at this moment, or NaN when no steel material
+            // class is set; for example, SMYS 450 gives 405. The validation lambdas capture this
+            // local, so later changes to SMYS or the material class do not move the limit.
+            double limitAlv = _MaterialClass == null ? Double.NaN : 0.9 * _SMYS.Resolve();
+            // Accepts a missing class or MaterialClass.List; every other class fails validation.
+            DefineMap(k => k.MaterialClass, x => x._MaterialClass).WithValueValidation(v => v == null || v == MaterialClass.List);
+            // When limitAlv is NaN every comparison with it is false, so this check and the SMTS
+            // check below both fail for every value.
+            DefineMap(k => k.SMYS, x => x._SMYS).WithValueValidation(v => v <= limitAlv);
+            // SMTS must be at least the limit; with SMYS 450 the limit is 405, so an SMTS of 535
+            // passes.
+            DefineMap(k => k.SMTS, x => x._SMTS).WithValueValidation(v => limitAlv <= v);
+            DefineMap(k => k.Temperature, x => x._Temperature);
+            DefineMap(k => k.YieldStressTempearatureDerating, x => x._YieldStressTemperatureDerating);
+            DefineMap(k => k.TensileStrengthTemperatureDerating, x => x._TensileStrengthTemperatureDerating);
+            DefineMap(k => k.Emodulus, x => x.Emodulus);
+            DefineMap(k => k.PoissonsRatio, x => x.PoissonsRatio);
+            DefineMap(k => k.MaxYieldToTensileRatio, x => x._MaxYieldToTensileRatio);
+            DefineMap(k => k.ManufacturingProcess, x => x.ManuProcess);
+            DefineMap(k => k.FabricationFactor, x => x.FabricationFactor);
+            DefineMap(k => k.MaterialHasLuderPlateau, x => x.MaterialHasLuderPlateau);
+            DefineMap(k => k.SupplementaryRequirementU, x => x.SupplementaryRequirementU);
+
+            DefineMap(k => k.LinerWallThicknessNominal, x => x.LinerWallThicknessNominal);
+            DefineMap(k => k.LinerEnabled, x => x.LinerEnabled);
+            DefineMap(k => k.LinerType, x => x.LinerType);
+
+            // Same rule as the steel limit, built from the liner material class and liner SMYS.
+            double limitLinerAlv = _LinerMaterialClass == null ? Double.NaN : 0.9 * _LinerSMYS.Resolve();
+            DefineMap(k => k.LinerMaterialClass, x => x._LinerMaterialClass).WithValueValidation(v => v == null || v == MaterialClass.List);
+            DefineMap(k => k.LinerSMYS, x => x._LinerSMYS).WithValueValidation(v => v <= limitLinerAlv);
+            DefineMap(k => k.LinerSMTS, x => x._LinerSMTS).WithValueValidation(v => limitLinerAlv <= v);
+            DefineMap(k => k.LinerYieldStressTempearatureDerating, x => x._LinerYieldStressTemperatureDerating);
+            DefineMap(k => k.LinerTensileStrengthTemperatureDerating, x => x._LinerTensileStrengthTemperatureDerating);
+            DefineMap(k => k.IncidentalToDesignPressureRatio, x => x.IncidentalToDesignPressureRatio);
+
+            DefineMap(k => k.WaterDepth, k => k.WaterDepth);
+            DefineMap(k => k.WaterDensityExternal, k => k.WaterDensityExternal);
+            DefineMap(k => k.MinElevation, k => k.MinElevation);
+            DefineMap(k => k.MaxElevation, k => k.MaxElevation);
+
+            DefineMap(k => k.NominalDiameterArrestor, k => k.NominalDiameterArrestor);
+            DefineMap(k => k.NominalLengthArrestor, k => k.NominalLengthArrestor);
+            DefineMap(k => k.NominalThicknessArrestor, k => k.NominalThicknessArrestor);
+            DefineMap(k => k.SMYSArrestor, k => k.SMYSArrestor);
+            DefineMap(k => k.ArrestorEnabled, k => k.ArrestorEnabled);
+            DefineMap(k => k.ArrestorDiameterInputOption, k => k.ArrestorDiameterInputOption);
+
+            // Runs after every map is defined. Unlike the axial loads constructor, this one does
+            // not call io.Execute().
+            Model.SetUnitSystemOnCompletionOfMapping(io);
+        }
+
+        /// <summary>
+        /// The constructor is private, so this is the only way to get an instance; each call builds
+        /// a new Mapper over the given io.
+        /// </summary>
+        public static ExcelInputData Get(ExcelIO io)
+        {
+            var input = new ExcelInputData(io);
+            return input;
+        }
+
+        public override System.Nullable<double> SteelDiameter
+        {
+            get { return XlAsFunctional(_SteelDiameter); }
+            set { _SteelDiameter = value; }
+        }
+
+        /// <summary>
+        /// The getter goes through an int cast, so a null base value throws
+        /// InvalidOperationException instead of returning null. The setter passes null through.
+        /// </summary>
+        public override System.Nullable<DiameterType> SteelDiameterInputOption
+        {
+            get { return (DiameterType)((int)base.SteelDiameterInputOption); }
+            set { base.SteelDiameterInputOption = value; }
+        }
+
+        public override System.Nullable<double> SteelWallThicknessNominal
+        {
+            get { return XlAsFunctional(_SteelWallThicknessNominal); }
+            set { _SteelWallThicknessNominal = value; }
+        }
+
+        public override System.Nullable<double> SteelWallThicknessFabricationTolerance
+        {
+            get { return XlAsFunctional(_SteelWallThicknessFabricationTolerance); }
+            set { _SteelWallThicknessFabricationTolerance = value; }
+        }
+
+        public override System.Nullable<double> ErosionAllowance
+        {
+            get { return XlAsFunctional(_ErosionAllowance); }
+            set { _ErosionAllowance = value; }
+        }
+
+        public override System.Nullable<ToleranceType> SteelWallThicknessFabricationToleranceInputOption
+        {
+            get { return (ToleranceType)((int)base.SteelWallThicknessFabricationToleranceInputOption); }
+            set { base.SteelWallThicknessFabricationToleranceInputOption = value; }
+        }
+
+        public override System.Nullable<double> SteelWallThicknessCorrosionAllowance
+        {
+            get { return XlAsFunctional(_SteelWallThicknessCorrosionAllowance); }
+            set { _SteelWallThicknessCorrosionAllowance = value; }
+        }
+
+        public override System.Nullable<double> OutOfRoundness
+        {
+            get { return XlAsFunctional(_OutOfRoundness); }
+            set { _OutOfRoundness = value; }
+        }
+
+        public override System.Nullable<double> GirthWeldFactor
+        {
+            get { return XlAsFunctional(_GirthWeldFactor); }
+            set { _GirthWeldFactor = value; }
+        }
+
+        /// <summary>
+        /// Reads SteelMaterialClass as text and parses it. Returns null when parsing fails or
+        /// yields an enum other than MaterialClass. The setter writes the enum name, or an empty
+        /// string for null, so SteelMaterialClass always holds text.
+        /// </summary>
+        protected override System.Nullable<MaterialClass> _MaterialClass
+        {
+            get
+            {
+                Enum result;
+                bool success = Utility.Conversion.TryToEnum(XlAsString(SteelMaterialClass), out Type type, out result);
+                if (!success) return default(MaterialClass?);
+                return type == typeof(MaterialClass) ? (MaterialClass)result : default(MaterialClass?);
+            }
+            set { SteelMaterialClass = value == null ? "" : value.ToString(); }
+        }
+
+        /// <summary>
+        /// The maps bind to these underscore properties, so sheet values for SMYS, SMTS,
+        /// temperature, the two deratings and the yield-to-tensile ratio land in the Steel-prefixed
+        /// base members.
+        /// </summary>
+        protected override System.Nullable<double> _SMYS
+        {
+            get { return XlAsFunctional(SteelSMYS); }
+            set { SteelSMYS = value; }
+        }
+
+        protected override System.Nullable<double> _SMTS
+        {
+            get { return XlAsFunctional(SteelSMTS); }
+            set { SteelSMTS = value; }
+        }
+
+        protected override System.Nullable<double> _Temperature
+        {
+            get { return XlAsFunctional(SteelTemperature); }
+            set { SteelTemperature = value; }
+        }
+
+        protected override System.Nullable<double> _YieldStressTemperatureDerating
+        {
+            get { return XlAsFunctional(SteelYieldStressTemperatureDerating); }
+            set { SteelYieldStressTemperatureDerating = value; }
+        }
+
+        protected override System.Nullable<double> _TensileStrengthTemperatureDerating
+        {
+            get { return XlAsFunctional(SteelTensileStrengthTemperatureDerating); }
+            set { SteelTensileStrengthTemperatureDerating = value; }
+        }
+
+        public override System.Nullable<double> Emodulus
+        {
+            get { return XlAsFunctional(SteelEmodulus); }
+            set { SteelEmodulus = value; }
+        }
+
+        public override System.Nullable<double> PoissonsRatio
+        {
+            get { return XlAsFunctional(SteelPoissonsRatio); }
+            set { SteelPoissonsRatio = value; }
+        }
+
+        protected override System.Nullable<double> _MaxYieldToTensileRatio
+        {
+            get { return XlAsFunctional(SteelMaxYieldToTensileRatio); }
+            set { SteelMaxYieldToTensileRatio = value; }
+        }
+
+        /// <summary>
+        /// This is a new property, not an override. It is mapped under the ManufacturingProcess key
+        /// and stored in SteelManuProcess.
+        /// </summary>
+        public System.Nullable<ManufacturingProcess> ManuProcess
+        { 
+            get { return XlAsFunctional(SteelManuProcess); }
+            set { SteelManuProcess = value; }
+        }
+
+        /// <summary>
+        /// Reads and writes ConditionalSteelFabricationFactor rather than a field named after the
+        /// property.
+        /// </summary>
+        public override System.Nullable<double> FabricationFactor
+        {
+            get { return XlAsFunctional(ConditionalSteelFabricationFactor); }
+            set { ConditionalSteelFabricationFactor = value; }
+        }
+
+        /// <summary>
+        /// All three aliases are bool?, so using the SupplementaryRequirementU alias here does not
+        /// change the type.
+        /// </summary>
+        public override ExcelSupplementaryRequirementU MaterialHasLuderPlateau 
+        { 
+            get { return XlAsFunctional(SteelMaterialHasLuderPlateau); }
+            set { SteelMaterialHasLuderPlateau = value; }
+        }
+
+        public override ExcelSupplementaryRequirementU SupplementaryRequirementU
+        {
+            get { return XlAsFunctional(SteelSupplementaryRequirementU); }
+            set { SteelSupplementaryRequirementU = value; }
+        }
+
+        public override System.Nullable<double> LinerWallThicknessNominal 
+        { 
+            get { return XlAsFunctional(_LinerWallThicknessNominal); }
+            set { _LinerWallThicknessNominal = value; }
+        }
+
+        public override ExcelLinerEnabled LinerEnabled
+        {
+            get { return XlAsFunctional(_LinerEnabled); }
+            set { _LinerEnabled = value; }
+        }
+
+        /// <summary>
+        /// Uses the same int cast as SteelDiameterInputOption, so a null base LinerType throws on
+        /// read.
+        /// </summary>
+        public override System.Nullable<LinerType> LinerType
+        {
+            get { return (LinerType)((int)base.LinerType); }
+            set { base.LinerType = value; }
+        }
+
+        /// <summary>
+        /// Mirrors _MaterialClass for the liner: it parses LinerMaterialClass text and stores the
+        /// enum name or an empty string.
+        /// </summary>
+        protected override System.Nullable<MaterialClass> _LinerMaterialClass
+        {
+            get
+            {
+                Enum result;
+                bool success = Utility.Conversion.TryToEnum(XlAsString(LinerMaterialClass), out Type type, out result);
+                if (!success) return default(MaterialClass?);
+                return type == typeof(MaterialClass) ? (MaterialClass)result : default(MaterialClass?);
+            }
+            set { LinerMaterialClass = value == null ? "" : value.ToString(); }
+        }
+
+        /// <summary>
+        /// Liner strength and derating underscore properties redirect to the Liner-prefixed base
+        /// members, as the steel ones do.
+        /// </summary>
+        protected override System.Nullable<double> _LinerSMYS
+        {
+            get { return XlAsFunctional(LinerSMYS); }
+            set { LinerSMYS = value; }
+        }
+
+        protected override System.Nullable<double> _LinerSMTS
+        {
+            get { return XlAsFunctional(LinerSMTS); }
+            set { LinerSMTS = value; }
+        }
+
+        protected override System.Nullable<double> _LinerYieldStressTemperatureDerating
+        {
+            get { return XlAsFunctional(LinerYieldStressTemperatureDerating); }
+            set { LinerYieldStressTemperatureDerating = value; }
+        }
+
+        protected override System.Nullable<double> _LinerTensileStrengthTemperatureDerating
+        {
+            get { return XlAsFunctional(LinerTensileStrengthTemperatureDerating); }
+            set { LinerTensileStrengthTemperatureDerating = value; }
+        }
+
+        public override System.Nullable<double> IncidentalToDesignPressureRatio
+        {
+            get { return XlAsFunctional(_IncidentalToDesignPressureRatio); }
+            set { _IncidentalToDesignPressureRatio = value; }
+        }
+
+        /// <summary>
+        /// The water, elevation and arrestor properties follow the plain pattern: read through
+        /// XlAsFunctional, store as given.
+        /// </summary>
+        public override System.Nullable<double> WaterDepth
+        {
+            get { return XlAsFunctional(_WaterDepth); }
+            set { _WaterDepth = value; }
+        }
+
+        public override System.Nullable<double> WaterDensityExternal
+        {
+            get { return XlAsFunctional(_WaterDensityExternal); }
+            set { _WaterDensityExternal = value; }
+        }
+
+        public override System.Nullable<double> MinElevation
+        {
+            get { return XlAsFunctional(_MinElevation); }
+            set { _MinElevation = value; }
+        }
+
+        public override System.Nullable<double> MaxElevation
+        {
+            get { return XlAsFunctional(_MaxElevation); }
+            set { _MaxElevation = value; }
+        }
+
+        public override System.Nullable<double> NominalDiameterArrestor
+        {
+            get { return XlAsFunctional(_NominalDiameterArrestor); }
+            set { _NominalDiameterArrestor = value; }
+        }
+
+        public override System.Nullable<double> NominalLengthArrestor
+        {
+            get { return XlAsFunctional(_NominalLengthArrestor); }
+            set { _NominalLengthArrestor = value; }
+        }
+
+        public override System.Nullable<double> NominalThicknessArrestor
+        {
+            get { return XlAsFunctional(_NominalThicknessArrestor); }
+            set { _NominalThicknessArrestor = value; }
+        }
+
+        public override System.Nullable<double> SMYSArrestor
+        {
+            // The backing member is _SmysArrestor, whose casing differs from the property name.
+            get { return XlAsFunctional(_SmysArrestor); }
+            set { _SmysArrestor = value; }
+        }
+
+        public override ExcelArrestorEnabled ArrestorEnabled
+        {
+            get { return XlAsFunctional(_ArrestorEnabled); }
+            set { _ArrestorEnabled = value; }
+        }
+
+        /// <summary>
+        /// Uses the same int cast, so a null base value throws on read.
+        /// </summary>
+        public override System.Nullable<DiameterType> ArrestorDiameterInputOption
+        {
+            get { return (DiameterType)((int)base.ArrestorDiameterInputOption); }
+            set { base.ArrestorDiameterInputOption = value; }
+        }
+
+        internal virtual void OnWorkbookConnect()
+        {
+        }
+
+        public void Reset()
+        {
+        }
+
+        /// <summary>
+        /// Each change handler takes an optional Excel range defaulting to null, so it can be
+        /// called without a target cell.
+        /// </summary>
+        public virtual void OnMaterialClassToCustom(Excel.Range target = null)
+        {
+        }
+
+        public virtual void OnLinerMaterialClassToCustom(Excel.Range target = null)
+        {
+        }
+
+        public virtual void OnMaterialClassChange(Excel.Range target = null)
+        {
+        }
+
+        public virtual void OnLinerMaterialClassChange(Excel.Range target = null)
+        {
+        }
+
+        public virtual void OnTemperatureChange(Excel.Range target = null)
+        {
+        }
+
+        public virtual void OnFuFyTempChange(Excel.Range target = null)
+        {
+        }
+
+        public virtual void OnManuProcessChange(Excel.Range target = null)
+        {
+        }
+
+        public virtual void OnFabrFactorChange(Excel.Range target = null)
+        {
+        }
+
+        public virtual void OnMomentTypeChange(Excel.Range target = null)
+        {
+        }
+
+        public virtual void OnForceTypeChange(Excel.Range target = null)
+        {
+        }
+
+        public virtual void OnStrainTypeChange(Excel.Range target = null)
+        {
+        }
+
+        private static class InputMapperHolder
+        {
+            public static Mapper MaterialMapper;
+            public static Mapper LinerMaterialMapper;
+            public static Mapper TemperatureMapper;
+            public static Mapper ManufacturingMapper;
+            public static Mapper LoadMapper;
+            public static Mapper ArrestorMapper;
+            public static Mapper GeometryMapper;
+        }
+    }
+}
