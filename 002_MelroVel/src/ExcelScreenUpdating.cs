@@ -22,26 +22,40 @@ namespace MelroVel
             bool deactivate = false,
             bool reverseMode = false)
         {
+            _excelAppInstance = excelAppInstance;
+            _screenUpdatingIsOn = !reverseMode;
+            _counterLimit = deactivate ? 0 : int.MaxValue;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void On()
         {
+            if (_counter > 0 && --_counter == 0)
+            {
+                if (_screenUpdatingIsOn) EnableScreenUpdating(); else DisableScreenUpdating();
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void Off()
         {
+            if (_counter >= _counterLimit) return;
+            if (_counter++ == 0)
+            {
+                if (_screenUpdatingIsOn) DisableScreenUpdating(); else EnableScreenUpdating();
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void EnableScreenUpdating()
         {
+            _excelAppInstance.ScreenUpdating = true;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void DisableScreenUpdating()
         {
+            _excelAppInstance.ScreenUpdating = false;
         }
     }
 }

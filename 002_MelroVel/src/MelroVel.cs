@@ -27,22 +27,30 @@ namespace MelroVel
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public InvalidNameException(string name)
+            : base(name, "No range is named '" + name + "'.")
         {
+            Name = name;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public InvalidNameException(string name, Exception innerException)
+            : base("No range is named '" + name + "'.", innerException)
         {
+            Name = name;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public InvalidNameException(string name, string message)
+            : base(name, message)
         {
+            Name = name;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public InvalidNameException(string name, string message, Exception innerException)
+            : base(message, innerException)
         {
+            Name = name;
         }
 
         /// <summary>
@@ -53,7 +61,15 @@ namespace MelroVel
         protected InvalidNameException(
             SerializationInfo info,
             StreamingContext context)
+            : base(info, context)
         {
+            Name = info.GetString(nameof(Name));
+        }
+
+        public override void GetObjectData(SerializationInfo info, StreamingContext context)
+        {
+            base.GetObjectData(info, context);
+            info.AddValue(nameof(Name), Name);
         }
     }
 }
@@ -76,6 +92,7 @@ namespace MelroVel
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public ExcelException(string message)
+            : base(message)
         {
         }
 
@@ -83,6 +100,7 @@ namespace MelroVel
         public ExcelException(
             string message,
             Exception innerException)
+            : base(message, innerException)
         {
         }
 
@@ -90,6 +108,7 @@ namespace MelroVel
         protected ExcelException(
             SerializationInfo info,
             StreamingContext context)
+            : base(info, context)
         {
         }
     }
@@ -100,5 +119,10 @@ internal class Module1
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static void Initialize()
     {
+        if (_initialized) return;
+        _initialized = true;
+        log4net.LogManager.GetLogger("MelroVel").Debug("MelroVel initialized");
     }
+
+    private static bool _initialized;
 }

@@ -16,13 +16,22 @@ using STF101.Models;
 using STF101.Interop.Auth;
 using DNV.One.Licensing.Interface;
 using DNV.One.Licensing.ServiceFactory;
+using FluentValidation;
 using FluentValidation.Results;
 using STF101.RuntimeValidation;
 using STF101.RuntimeValidation.enums;
 using STF101.Validators;
-using STF101.RuntimeValidation.validation.model_based;
 using System.Collections.Generic;
+using System.Linq;
 using Microsoft.Office.Interop.Excel;
+using STF101.Initialization;
+using STF101.Interop.AdapterExceptions;
+using STF101.Interop.Constants;
+using STF101.Interop.Properties;
+using STF101.Models.Interfaces.InputInterfaces;
+using STF101.Models.Standard.Dcc;
+using STF101.RuntimeValidation.enums;
+using UIOut = STF101.UI.OutputUnits;
 
 
 namespace STF101.Interop
@@ -38,6 +47,24 @@ namespace STF101.Interop
         /// so reading either before a model is assigned throws NullReferenceException.
         /// </summary>
         private ExcelModel Model { get; set; }
+
+        internal ExcelModel CurrentModel => Model;
+
+        private readonly ILog _log = GlobalLogging.Log;
+        private readonly IAuthService _auth;
+        private IUiService _uiService;
+        private RuntimeValidation _runtimeValidation;
+
+        /// <summary>
+        /// Created on first use, so nothing loads the WPF dialogs until a question must be put.
+        /// </summary>
+        private IUiService UiService => _uiService ??= new GuiService();
+
+        private readonly Dictionary<string, AbstractValidator<ISTF101Inputs>> _validators = new Dictionary<string, AbstractValidator<ISTF101Inputs>>();
+        private readonly Dictionary<string, bool> _inputsValid = new Dictionary<string, bool>();
+        private readonly HashSet<string> _markedInputs = new HashSet<string>();
+        private readonly List<string> _statusMessages = new List<string>();
+        private ValidationSeverity _statusSeverity;
 
         /// <summary>
         /// Gives other types in this assembly read-only access to the _log field; it returns that
@@ -85,12 +112,16 @@ namespace STF101.Interop
         /// </summary>
         internal ExcelAdapter(IUiService uiService = null, IAuthService auth = null)
         {
-         
+            _uiService = uiService;
+            _auth = auth ?? new OneLicenceService(ResourceAssembly.AssemblyProduct, AssemblyData.GetVersionString());
+            AuthToken = _getNewAuthToken(_auth);
+            _initialize();
         }
 
         private void _initialize()
         {
-
+            _runtimeValidation = new RuntimeValidation();
+            WorkbookConnect += _onWorkbookConnect;
         }
 
         /// <summary>
@@ -99,17 +130,29 @@ namespace STF101.Interop
         /// </summary>
         private void _onWorkBookBeforeClose(ref bool cancel)
         {
-
+            if (AuthToken != null) _auth.Release(AuthToken);
+            _runtimeValidation.Dispose();
         }
 
         private void _ensureCaseSheetIsProperlyWiredUp(object sh)
         {
-
+            var sheet = (Worksheet)sh;
+            if (!sheet.Name.Contains(CASES.CASESHEETIDENTIFIER)) return;
+            foreach (var button in new[] { CASES.CASEBURSTRUN, CASES.CASECOLLAPSERUN, CASES.CASEPBUCKRUN, CASES.CASELCCRUN, CASES.CASEDCCRUN })
+            {
+                if (sheet.Names.Item(button) == null) throw new CaseSheetButtonException(button);
+            }
         }
 
         private void _onSheetDelete(object sh)
         {
-
+            var name = ((Worksheet)sh).Name;
+            _log.Info("Sheet deleted: " + name);
+            var table = GetRange(STORAGESHEET.CASETABLE);
+            for (var row = 1; row <= table.Rows.Count; row++)
+            {
+                if (Equals(table[row, 2].Value2, name)) table[row, 1].Resize(1, table.Columns.Count).ClearContents();
+            }
         }
 
         /// <summary>
@@ -118,77 +161,122 @@ namespace STF101.Interop
         /// </summary>
         private void _onSizeChange(Microsoft.Office.Interop.Excel.Range target)
         {
-
+            ClearResults();
+            ResetModel(Inputs);
         }
 
         private void _onDistChange(Microsoft.Office.Interop.Excel.Range target)
         {
-
+            ClearResults();
         }
 
         private void _onPressureChange(Microsoft.Office.Interop.Excel.Range target)
         {
-
+            ClearResults();
         }
 
         private void _onStressChange(Microsoft.Office.Interop.Excel.Range target)
         {
-
+            ClearResults();
         }
 
         private void _onLinerConfigurationChange(Microsoft.Office.Interop.Excel.Range target)
         {
-
+            ClearResults();
+            ResetModel(Inputs);
         }
 
         private void _onMomentInputOptionChange(Microsoft.Office.Interop.Excel.Range target)
         {
-
+            Execute();
+            var od = Inputs.OuterDiameter ?? double.NaN;
+            ((ExcelMomentLoads)Model.MomentLoads).OnMomentTypeChange(od - 2 * (Inputs.Tnom ?? double.NaN), od, Inputs.Emodulus ?? double.NaN);
+            ClearLccResultsFromMain();
+            ClearLccReport();
         }
 
         private void _onForceInputOptionChange(Microsoft.Office.Interop.Excel.Range target)
         {
-
+            Execute();
+            var od = Inputs.OuterDiameter ?? double.NaN;
+            ((ExcelAxialForceLoads)Model.AxialForceLoads).OnForceTypeChange(od - 2 * (Inputs.Tnom ?? double.NaN), od, Inputs.Emodulus ?? double.NaN);
+            ClearLccResultsFromMain();
+            ClearLccReport();
         }
 
         private void _onStrainInputOptionChange(Microsoft.Office.Interop.Excel.Range target)
         {
-
+            ((ExcelStrainLoads)Model.StrainLoads).OnStrainTypeChange(Inputs.OuterDiameter ?? double.NaN);
+            ClearDccResultsFromMain();
+            ClearDccReport();
         }
 
         private void _dccSafetyFactorChange(Microsoft.Office.Interop.Excel.Range target)
         {
-
+            ClearDccResultsFromMain();
+            ClearDccReport();
         }
 
         private void _onWorkbookConnect(ExcelIO sender)
         {
-
+            _addEventHandlers(sender);
+            _writeAssemblyVersion();
+            _writeLicenceStatus();
+            ResetModel(ExcelInputData.Get(this));
+            Inputs.OnWorkbookConnect();
         }
 
         private void _addEventHandlers(ExcelIO sender)
         {
-
+            void On(RangeChangeEventHandler handler, params string[] names)
+            {
+                foreach (var name in names) sender.AddChangeHandler(name, handler);
+            }
+            On(_onSizeChange, MAINSHEET.STEELDIAMETER, MAINSHEET.STEELDIAMETERINPUTOPTION, MAINSHEET.STEELWALLTHICKNESSNOMINAL,
+                MAINSHEET.STEELWALLTHICKNESSFABRICATIONTOLERANCE, MAINSHEET.STEELWALLTHICKNESSCORROSIONALLOWANCE, MAINSHEET.EROSIONALLOWANCE);
+            On(_onDistChange, MAINSHEET.WATERDEPTH, MAINSHEET.MINELEVATION, MAINSHEET.MAXELEVATION, MAINSHEET.REFERENCEDEPTHOPERATION,
+                MAINSHEET.REFERENCEDEPTHTEST, MAINSHEET.REFERENCEDEPTHMIN);
+            On(_onPressureChange, MAINSHEET.PRESSUREINTERNALOPERATION, MAINSHEET.PRESSUREINTERNALTEST, MAINSHEET.PRESSUREINTERNALMIN,
+                MAINSHEET.INCIDENTALTODESIGNPRESSURERATIO);
+            On(_onStressChange, MAINSHEET.SMYS, MAINSHEET.SMTS, MAINSHEET.YIELDSTRESSTEMPERATUREDERATING, MAINSHEET.TENSILESTRENGTHTEMPERATUREDERATING);
+            On(_onLinerConfigurationChange, MAINSHEET.LINERENABLED, MAINSHEET.LINERTYPE, MAINSHEET.LINERWALLTHICKNESS);
+            On(_onMomentInputOptionChange, MAINSHEET.MOMENTINPUTOPTION);
+            On(_onForceInputOptionChange, MAINSHEET.FORCEINPUTOPTION);
+            On(_onStrainInputOptionChange, MAINSHEET.STRAININPUTOPTION);
+            On(_dccSafetyFactorChange, MAINSHEET.DCCSAFETYCLASS);
+            sender.Workbook.SheetBeforeDelete += _onSheetDelete;
+            sender.Workbook.BeforeClose += _onWorkBookBeforeClose;
+            foreach (Worksheet sheet in sender.Workbook.Worksheets) _ensureCaseSheetIsProperlyWiredUp(sheet);
         }
 
         private void _writeAssemblyVersion()
         {
-
+            Write(MAINSHEET.ASSEMBLYVERSION, AssemblyData.GetVersionString(true));
         }
 
         private AuthToken _getNewAuthToken(IAuthService auth)
         {
-            return null;
+            try
+            {
+                var token = auth.Authorize();
+                token.AfterExpires += _onLicenceExpires;
+                return token;
+            }
+            catch (Exception e)
+            {
+                _log.Error("No licence: " + e.Message, e);
+                return null;
+            }
         }
 
         internal bool _isValidAuthorization()
         {
-            return true;
+            return AuthToken != null && AuthToken.Check();
         }
 
         private void _writeLicenceStatus()
         {
-
+            Write(MAINSHEET.LICENCESTATUS, LicenceStatus);
         }
         /// <summary>
         /// Has the standard EventHandler signature, so it can be attached to any event raised with
@@ -196,7 +284,8 @@ namespace STF101.Interop
         /// </summary>
         private void _onLicenceExpires(object sender, EventArgs args)
         {
-
+            AuthToken = null;
+            _writeLicenceStatus();
         }
 
         /// <summary>
@@ -205,32 +294,51 @@ namespace STF101.Interop
         /// </summary>
         private void HandleModelWarning(object caller, ModelEventArgs e)
         {
-
+            _log.Warn(e.Message);
+            if (e.NamedRange != null) WriteModelSpecificValidationWarning(e.NamedRange, e.Message);
         }
 
         private void ResetModel(ExcelInputData inputs)
         {
-        
+            var operation = new ExcelOperationDesignLoadCase(this);
+            var burst = new ExcelModelCaseBurstOperation(this);
+            Execute();
+            Model = ExcelModelFactory.GetModel(inputs, new ResultData(inputs, operation, burst.SafetyClass ?? SafetyClass.NORMAL), this);
+            Model.BurstOperationCase = burst;
+            Model.BurstTestCase = new ExcelModelCaseBurstTest(this);
+            Model.CollapseCase = new ExcelModelCaseCollapse(this);
+            Model.PropBucklingCase = new ExcelModelCasePropBuck(this);
+            Model.LccCase = new ExcelModelCaseLcc(this);
+            Model.DccCase = new ExcelModelCaseDcc(this);
+            Model.OperationPressure = operation;
+            Model.TestPressure = new ExcelTestPressureLoadCase(this);
+            Model.MinPressure = new ExcelPminPressureLoadCase(this);
+            Model.MomentLoads = new ExcelMomentLoads(this);
+            Model.AxialForceLoads = new ExcelAxialForceLoads(this);
+            Model.StrainLoads = new ExcelStrainLoads(this);
+            Model.ModelWarning += HandleModelWarning;
         }
         private void ClearBurstResultsFromMain()
         {
-
+            Clear(MAINSHEET.BURSTUTILISATIONFACTOR, MAINSHEET.BURSTWALLTHICKNESSMINIMUMREQUIRED, MAINSHEET.BURSTPRESSURESYSTEMTESTMINIMUM,
+                MAINSHEET.BURSTPRESSUREMILLTESTMINIMUM, MAINSHEET.STATUSBURSTCALCULATIONS);
         }
         private void ClearCollapseResultsFromMain()
         {
-
+            Clear(MAINSHEET.COLLAPSEUTILISATIONFACTOR, MAINSHEET.COLLAPSEWALLTHICKNESSMINIMUMREQUIRED, MAINSHEET.STATUSCOLLAPSECALCULATIONS);
         }
         private void ClearPropBucklingResultsFromMain()
         {
-
+            Clear(MAINSHEET.PROPBUCKLINGUTILISATIONFACTOR, MAINSHEET.PROPBUCKLINGWALLTHICKNESSMINIMUMREQUIRED, MAINSHEET.STATUSPROPBUCKLINGCALCULATIONS,
+                MAINSHEET.ARRESTORUTILISATION, MAINSHEET.ARRESTORMINDEPTHREQ);
         }
         private void ClearLccResultsFromMain()
         {
-
+            Clear(MAINSHEET.LCCUTILISATIONFACTOR, MAINSHEET.LCCWALLTHICKNESSMINIMUMREQUIRED, MAINSHEET.STATUSLCCCALCULATIONS);
         }
         private void ClearDccResultsFromMain()
         {
-
+            Clear(MAINSHEET.DCCUTILISATIONFACTOR, MAINSHEET.DCCWALLTHICKNESSMINIMUMREQUIRED, MAINSHEET.STATUSDCCCALCULATIONS);
         }
 
         /// <summary>
@@ -239,7 +347,26 @@ namespace STF101.Interop
         /// </summary>
         internal void CopyDesignResultsToExcel(bool burst, bool collapseAndPropBuckling)
         {
-
+            var r = Results;
+            if (burst)
+            {
+                Write(MAINSHEET.BURSTUTILISATIONFACTOR, Out(r.BurstUtilisation));
+                Write(MAINSHEET.BURSTWALLTHICKNESSMINIMUMREQUIRED, Out(r.BurstMinimumWallThickness, UIOut.Length));
+                Write(MAINSHEET.BURSTPRESSURESYSTEMTESTMINIMUM, Out(r.MinimumSystemTestPressure, UIOut.Pressure));
+                Write(MAINSHEET.BURSTPRESSUREMILLTESTMINIMUM, Out(r.MinimumMillTestPressure, UIOut.Pressure));
+                Write(MAINSHEET.STATUSBURSTCALCULATIONS, Parsers.MapUtilisationText(Math.Max(r.BurstUtilisation, r.BurstTestUtilisation)));
+            }
+            if (collapseAndPropBuckling)
+            {
+                Write(MAINSHEET.COLLAPSEUTILISATIONFACTOR, Out(r.CollapseUtilisation));
+                Write(MAINSHEET.COLLAPSEWALLTHICKNESSMINIMUMREQUIRED, Out(r.CollapseMinimumWallThickness, UIOut.Length));
+                Write(MAINSHEET.STATUSCOLLAPSECALCULATIONS, Parsers.MapUtilisationText(r.CollapseUtilisation));
+                Write(MAINSHEET.PROPBUCKLINGUTILISATIONFACTOR, Out(r.PropBucklingUtilisation));
+                Write(MAINSHEET.PROPBUCKLINGWALLTHICKNESSMINIMUMREQUIRED, Out(r.PropBucklingMinimumWallThickness, UIOut.Length));
+                Write(MAINSHEET.STATUSPROPBUCKLINGCALCULATIONS, Parsers.MapUtilisationText(r.PropBucklingUtilisation));
+                Write(MAINSHEET.ARRESTORUTILISATION, Out(r.Arrestor?.Utilisation ?? double.NaN));
+                Write(MAINSHEET.ARRESTORMINDEPTHREQ, Out(r.ArrestorMinimumDepth, UIOut.Depth));
+            }
         }
 
         /// <summary>
@@ -248,73 +375,106 @@ namespace STF101.Interop
         /// </summary>
         internal void CopyLoadsResultsToExcel(bool lcc, bool dcc)
         {
-
+            var r = Results;
+            if (lcc)
+            {
+                Write(MAINSHEET.LCCUTILISATIONFACTOR, Out(r.LccUtilisation));
+                Write(MAINSHEET.LCCWALLTHICKNESSMINIMUMREQUIRED, Out(r.LccMinimumWallThickness, UIOut.Length));
+                Write(MAINSHEET.STATUSLCCCALCULATIONS, Parsers.MapUtilisationText(r.LccUtilisation));
+            }
+            if (dcc)
+            {
+                Write(MAINSHEET.DCCUTILISATIONFACTOR, Out(r.DccUtilisation));
+                Write(MAINSHEET.DCCWALLTHICKNESSMINIMUMREQUIRED, Out(r.DccMinimumWallThickness, UIOut.Length));
+                Write(MAINSHEET.STATUSDCCCALCULATIONS, Parsers.MapUtilisationText(r.DccUtilisation));
+            }
         }
 
         public void CalculateAll()
         {
-
+            Guarded(nameof(CalculateAll), () =>
+            {
+                ValidateAll();
+                _runDesign();
+                _runLoadInteraction();
+            });
         }
 
         public void RunDesign()
         {
-
+            Guarded(nameof(RunDesign), () =>
+            {
+                ValidateDesign();
+                _runDesign();
+            });
         }
 
         internal CalcStatus CalculateBurst()
         {
-            return default(CalcStatus);
+            return Calculate(BurstRunFlag, nameof(BurstValidator), Model.CalculateBurst);
         }
         internal CalcStatus CalculateCollapse()
         {
-            return default(CalcStatus);
-
+            return Calculate(CollapseAndPropBucklingRunFlag, nameof(CollapseValidator), Model.CalculateCollapse);
         }
         internal CalcStatus CalculatePropBuckling()
         {
-            return default(CalcStatus);
-
+            var status = Calculate(CollapseAndPropBucklingRunFlag, nameof(PropBucklingValidator), Model.CalculatePropBuckling);
+            if (!ArrestorRunFlag) Results.Arrestor = null;
+            return status;
         }
 
         public void RunLoadInteraction()
         {
-
+            Guarded(nameof(RunLoadInteraction), () =>
+            {
+                ValidateLoadInteraction();
+                _runLoadInteraction();
+            });
         }
 
         internal CalcStatus CalculateLcc()
         {
-            return default(CalcStatus);
+            return Calculate(LccRunFlag, nameof(LccValidator), Model.CalculateLcc);
         }
         internal CalcStatus CalculateDcc()
         {
-            return default(CalcStatus);
-
+            return Calculate(DccRunFlag, nameof(DccValidator), Model.CalculateDcc);
         }
 
         private void ClearBurstReport()
         {
-        
+            DeleteSheet(BURSTREPORT.SHNAME);
         }
         private void ClearCollapseReport()
         {
-        
+            DeleteSheet(CPBREPORT.SHNAME);
         }
         private void ClearPropBucklingReport()
         {
-        
+            DeleteSheet(CPBREPORT.SHNAME);
         }
         private void ClearLccReport()
         {
-        
+            DeleteSheet(LCCREPORT.SHNAME);
         }
         private void ClearDccReport()
         {
-        
+            DeleteSheet(DCCREPORT.SHNAME);
         }
 
         public void ClearResults()
         {
-          
+            ClearBurstResultsFromMain();
+            ClearCollapseResultsFromMain();
+            ClearPropBucklingResultsFromMain();
+            ClearLccResultsFromMain();
+            ClearDccResultsFromMain();
+            ClearBurstReport();
+            ClearCollapseReport();
+            ClearPropBucklingReport();
+            ClearLccReport();
+            ClearDccReport();
         }
 
         /// <summary>
@@ -323,7 +483,10 @@ namespace STF101.Interop
         /// </summary>
         public double CalculateGirthWeldFactor(bool onxl = true)
         {
-            return 0;
+            Execute();
+            var factor = DccCheck.GirthWeldFactor(Inputs.OuterDiameter ?? double.NaN, (Inputs.Tnom ?? double.NaN) - (Inputs.SteelWallThicknessCorrosionAllowance ?? 0));
+            if (onxl) Write(MAINSHEET.GIRTHWELDFACTOR, factor);
+            return factor;
         }
 
         /// <summary>
@@ -331,23 +494,36 @@ namespace STF101.Interop
         /// </summary>
         public void OpenLog()
         {
-
+            GlobalLogging.OpenLog();
         }
 
 
         public bool ValidateAll()
         {
-            return true;
+            Execute();
+            SetActiveModelValidators();
+            ClearStatusInputValidationCell();
+            WriteDesignValidationResults();
+            WriteLoadInteractionValidationResults();
+            return _inputsValid.Values.All(valid => valid);
         }
 
         public bool ValidateDesign()
         {
-            return true;
+            Execute();
+            SetActiveModelValidators();
+            ClearStatusInputValidationCell();
+            WriteDesignValidationResults();
+            return _inputsValid[nameof(BurstValidator)] && _inputsValid[nameof(CollapseValidator)] && _inputsValid[nameof(PropBucklingValidator)];
         }
 
         public bool ValidateLoadInteraction()
         {
-            return true;
+            Execute();
+            SetActiveModelValidators();
+            ClearStatusInputValidationCell();
+            WriteLoadInteractionValidationResults();
+            return _inputsValid[nameof(LccValidator)] && _inputsValid[nameof(DccValidator)];
         }
 
         /// <summary>
@@ -356,17 +532,24 @@ namespace STF101.Interop
         /// 
         private void SetActiveModelValidators()
         {
-
+            _validators.Clear();
+            _inputsValid.Clear();
+            if (!ValidationEnabled()) return;
+            foreach (var validator in new AbstractValidator<ISTF101Inputs>[] { new BurstValidator(), new CollapseValidator(), new PropBucklingValidator(), new LccValidator(), new DccValidator() })
+                _validators[validator.GetType().Name] = validator;
         }
 
         private void WriteDesignValidationResults()
         {
-
+            WriteBurstValidationStatus(Validate(nameof(BurstValidator)));
+            WriteCollapseValidationStatus(Validate(nameof(CollapseValidator)));
+            WritePropBucklingValidationStatus(Validate(nameof(PropBucklingValidator)));
         }
 
         private void WriteLoadInteractionValidationResults()
         {
-
+            WriteLccValidationStatus(Validate(nameof(LccValidator)));
+            WriteDccValidationStatus(Validate(nameof(DccValidator)));
         }
 
         /// <summary>
@@ -375,7 +558,8 @@ namespace STF101.Interop
         /// <param name="result"></param>
         private void WriteBurstValidationStatus(ValidationResult result)
         {
-         
+            _inputsValid[nameof(BurstValidator)] = result.IsValid;
+            WriteValidationStatus(result, "Burst", MAINSHEET.BURSTCALCULATIONSENABLED, result.IsValid);
         }
 
         /// <summary>
@@ -385,22 +569,27 @@ namespace STF101.Interop
         /// </summary>
         private void WriteCollapseValidationStatus(ValidationResult result)
         {
-        
+            _inputsValid[nameof(CollapseValidator)] = result.IsValid;
+            WriteValidationStatus(result, "Collapse", MAINSHEET.COLLAPSEANDPROPBUCKLINGCALCULATIONSENABLED, result.IsValid);
         }
 
         private void WritePropBucklingValidationStatus(ValidationResult result)
         {
-            
+            _inputsValid[nameof(PropBucklingValidator)] = result.IsValid;
+            WriteValidationStatus(result, "Propagation buckling", MAINSHEET.COLLAPSEANDPROPBUCKLINGCALCULATIONSENABLED,
+                result.IsValid && _inputsValid[nameof(CollapseValidator)]);
         }
 
         private void WriteLccValidationStatus(ValidationResult result)
         {
-            
+            _inputsValid[nameof(LccValidator)] = result.IsValid;
+            WriteValidationStatus(result, "LCC", MAINSHEET.LCCCALCULATIONSENABLED, result.IsValid);
         }
 
         private void WriteDccValidationStatus(ValidationResult result)
         {
-            
+            _inputsValid[nameof(DccValidator)] = result.IsValid;
+            WriteValidationStatus(result, "DCC", MAINSHEET.DCCCALCULATIONSENABLED, result.IsValid);
         }
 
         /// <summary>
@@ -409,7 +598,11 @@ namespace STF101.Interop
         
         private void ClearStatusInputValidationCell()
         {
-        
+            Clear(MAINSHEET.STATUSINPUTVALIDATION, MAINSHEET.MESSAGEINPUTVALIDATION);
+            foreach (var name in _markedInputs.ToList()) ClearModelSpecificValidationFailure(name);
+            _statusMessages.Clear();
+            _runtimeValidation.WarningMessagesRuntime.Clear();
+            _statusSeverity = ValidationSeverity.Info;
         }
 
         /// <summary>
@@ -418,7 +611,7 @@ namespace STF101.Interop
         /// <param name="result"></param>
         private void WriteToStatusInputValidationCell(ValidationResult result)
         {
-           
+            WriteToInputValidationStatusCell(result.IsValid ? ValidationSeverity.Info : ValidationSeverity.Error, result.Errors, result, _statusSeverity);
         }
 
         /// <summary>
@@ -431,7 +624,11 @@ namespace STF101.Interop
         private void WriteToInputValidationStatusCell(ValidationSeverity validationSeverity, List<ValidationFailure> validationFailures, 
             ValidationResult result, ValidationSeverity validationSeverity1)
         {
-       
+            _statusSeverity = (ValidationSeverity)Math.Max((int)validationSeverity, (int)validationSeverity1);
+            _statusMessages.AddRange(validationFailures.Select(failure => failure.ErrorMessage));
+            var warnings = _runtimeValidation.WarningMessagesRuntime.Select(warning => warning.Message);
+            Write(MAINSHEET.STATUSINPUTVALIDATION, _statusSeverity == ValidationSeverity.Info ? "Inputs are valid" : _statusSeverity.ToString());
+            Write(MAINSHEET.MESSAGEINPUTVALIDATION, string.Join("; ", _statusMessages.Concat(warnings).Distinct()));
         }
 
         /// <summary>
@@ -441,7 +638,8 @@ namespace STF101.Interop
         /// <param name="model"></param>
         private void WriteModelSpecificValidationFailure(string namedRange, string model)
         {
-      
+            GetRange(namedRange).Offset(0, 2).Value2 = "Invalid for " + model;
+            _markedInputs.Add(namedRange);
         }
 
         /// <summary>
@@ -450,7 +648,8 @@ namespace STF101.Interop
         /// </summary>
         private void WriteModelSpecificValidationWarning(string namedRange, string model)
         {
-      
+            GetRange(namedRange).Offset(0, 2).Value2 = "Warning: " + model;
+            _markedInputs.Add(namedRange);
         }
 
         /// <summary>
@@ -459,7 +658,8 @@ namespace STF101.Interop
         /// <param name="namedRange"></param>
         private void ClearModelSpecificValidationFailure(string namedRange)
         {
-       
+            GetRange(namedRange).Offset(0, 2).Value2 = null;
+            _markedInputs.Remove(namedRange);
         }
 
         /// <summary>
@@ -468,8 +668,99 @@ namespace STF101.Interop
         /// <returns></returns>
         public bool ValidationEnabled()
         {
-            return true;
+            return Parsers.ParseOnOffToBool(Read(MAINSHEET.VALIDATIONENABLED)?.ToString() ?? "");
         }
+
+        private void _runDesign()
+        {
+            var burst = CalculateBurst() == CalcStatus.Success;
+            var collapse = CalculateCollapse() == CalcStatus.Success;
+            var propBuckling = CalculatePropBuckling() == CalcStatus.Success;
+            CopyDesignResultsToExcel(burst, collapse && propBuckling);
+            if (burst) Model.BurstReport.Create(true);
+            if (collapse && propBuckling) Model.CpbReport.Create(true);
+        }
+
+        private void _runLoadInteraction()
+        {
+            var lcc = CalculateLcc() == CalcStatus.Success;
+            var dcc = CalculateDcc() == CalcStatus.Success;
+            CopyLoadsResultsToExcel(lcc, dcc);
+            if (lcc) Model.LccReport.Create(true);
+            if (dcc) Model.DccReport.Create(true);
+        }
+
+        /// <summary>
+        /// Runs a public job behind the licence gate with the screen off; an error is logged and
+        /// the user may open the log.
+        /// </summary>
+        private void Guarded(string job, Action run)
+        {
+            if (!_isValidAuthorization())
+            {
+                _writeLicenceStatus();
+                return;
+            }
+            ScreenUpdating.Off();
+            try
+            {
+                run();
+            }
+            catch (Exception e)
+            {
+                _log.Error(job + " failed", e);
+                if (UiService.PopupYesNo(job + " failed: " + e.Message + "\nOpen the log?")) OpenLog();
+            }
+            finally
+            {
+                ScreenUpdating.On();
+            }
+        }
+
+        /// <summary>
+        /// A check runs when its flag is on and, with validation on, its inputs passed.
+        /// </summary>
+        private CalcStatus Calculate(bool runFlag, string validator, Func<CalcStatus> calculate)
+        {
+            if (!runFlag) return CalcStatus.NotRun;
+            if (_inputsValid.TryGetValue(validator, out var valid) && !valid) return CalcStatus.InvalidInput;
+            return calculate();
+        }
+
+        private ValidationResult Validate(string validator)
+            => _validators.TryGetValue(validator, out var v) ? v.Validate(Inputs) : new ValidationResult();
+
+        private void WriteValidationStatus(ValidationResult result, string model, string enabledMarker, bool enabled)
+        {
+            Write(enabledMarker, Parsers.MapBoolToYesNo(enabled));
+            foreach (var failure in result.Errors)
+            {
+                var map = Mappers.SelectMany(m => m.Maps).FirstOrDefault(m =>
+                    failure.PropertyName == m.PropertyName.TrimStart('_') || failure.PropertyName == "Steel" + m.PropertyName.TrimStart('_'));
+                if (map != null) WriteModelSpecificValidationFailure(map.Name, model);
+            }
+            WriteToStatusInputValidationCell(result);
+        }
+
+        private void Clear(params string[] names)
+        {
+            foreach (var name in names) Write(name, null);
+        }
+
+        private void DeleteSheet(string name)
+        {
+            foreach (Worksheet sheet in Workbook.Worksheets)
+            {
+                if (sheet.Name != name) continue;
+                sheet.Delete();
+                return;
+            }
+        }
+
+        /// <summary>
+        /// A result in the sheet's unit; a value that does not apply stays empty.
+        /// </summary>
+        private static object Out(double value, double unit = 1) => double.IsNaN(value) ? null : (object)(value / unit);
 
         /// <summary>
         /// Switch to indicate whether burst run is requested.

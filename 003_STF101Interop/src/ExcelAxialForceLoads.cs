@@ -7,8 +7,10 @@
  * unchanged.
  */
 using System;
+using System.Linq.Expressions;
 
 using MelroVel;
+using STF101.Interop.Constants;
 using STF101.Models;
 
 namespace STF101.Interop
@@ -89,12 +91,38 @@ namespace STF101.Interop
             return value;
         }
 
+        /// <summary>
+        /// Takes the input option the sheet now shows and, when it changed, the units that go with it.
+        /// </summary>
         public void OnForceTypeChange(double steelId, double steelOd, double eMod)
         {
+            InputOption = ExcelEnum.LookupStringGetEnum<ForceInputOption>(Mapper.IO.Read(MAINSHEET.FORCEINPUTOPTION));
+            if (InputOption.Resolve() == _previousInputOption) return;
+            ReloadUnits();
+            _previousInputOption = InputOption.Resolve();
         }
 
         public void ReloadUnits()
         {
+            Model.SetUnitSystemOnCompletionOfMapping(Mapper.IO);
+        }
+
+        /// <summary>
+        /// The input option is text, read as it stands.
+        /// </summary>
+        private const bool ReadOnlyAddress = true;
+
+        private Map<T> DefineMap<T>(Func<Keys, string> key, Expression<Func<ExcelAxialForceLoads, T>> property, bool readOnly = false)
+            => Mapper.Define(this, key(MapKeys), property, readOnly);
+
+        private static readonly Keys MapKeys = new Keys();
+
+        private sealed class Keys
+        {
+            public string InputOption => MAINSHEET.FORCEINPUTOPTION;
+            public string Functional => MAINSHEET.FORCEFUNCTIONAL;
+            public string Environmental => MAINSHEET.FORCEENVIRONMENTAL;
+            public string LoadEffectFactor => MAINSHEET.LOADEFFECTFACTORFORCE;
         }
 
         private static class AxialMapperHolder

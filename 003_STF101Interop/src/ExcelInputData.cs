@@ -8,11 +8,15 @@
  * or LinerSMYS, and enum input options are read back through an int cast.
  */
 using System;
+using System.Linq.Expressions;
 using System.Runtime.InteropServices;
 
 using Excel = Microsoft.Office.Interop.Excel;
 using MelroVel;
+using STF101.Interop.Constants;
 using STF101.Models;
+using STF101.Models.Standard;
+using STF101.UI;
 
 namespace STF101.Interop
 {
@@ -410,10 +414,31 @@ namespace STF101.Interop
 
         internal virtual void OnWorkbookConnect()
         {
+            var io = Mapper.IO;
+            foreach (var name in new[] { MAINSHEET.SMYS, MAINSHEET.SMTS })
+                io.AddChangeHandler(name, OnMaterialClassToCustom);
+            foreach (var name in new[] { MAINSHEET.LINERSMYS, MAINSHEET.LINERSMTS })
+                io.AddChangeHandler(name, OnLinerMaterialClassToCustom);
+            io.AddChangeHandler(MAINSHEET.MATERIALCLASS, OnMaterialClassChange);
+            io.AddChangeHandler(MAINSHEET.LINERMATERIALCLASS, OnLinerMaterialClassChange);
+            io.AddChangeHandler(MAINSHEET.TEMPERATURE, OnTemperatureChange);
+            foreach (var name in new[] { MAINSHEET.YIELDSTRESSTEMPERATUREDERATING, MAINSHEET.TENSILESTRENGTHTEMPERATUREDERATING })
+                io.AddChangeHandler(name, OnFuFyTempChange);
+            io.AddChangeHandler(MAINSHEET.MANUFACTURINGPROCESS, OnManuProcessChange);
+            io.AddChangeHandler(MAINSHEET.FABRICATIONFACTOR, OnFabrFactorChange);
+            io.AddChangeHandler(MAINSHEET.MOMENTINPUTOPTION, OnMomentTypeChange);
+            io.AddChangeHandler(MAINSHEET.FORCEINPUTOPTION, OnForceTypeChange);
+            io.AddChangeHandler(MAINSHEET.STRAININPUTOPTION, OnStrainTypeChange);
         }
 
+        /// <summary>
+        /// Derives the sheet's dependent inputs again from their sources: deratings from the
+        /// temperature, the fabrication factor from the manufacturing process.
+        /// </summary>
         public void Reset()
         {
+            OnTemperatureChange();
+            OnManuProcessChange();
         }
 
         /// <summary>
@@ -422,46 +447,156 @@ namespace STF101.Interop
         /// </summary>
         public virtual void OnMaterialClassToCustom(Excel.Range target = null)
         {
+            Write(MAINSHEET.MATERIALCLASS, MaterialClass.Custom.ToString());
         }
 
         public virtual void OnLinerMaterialClassToCustom(Excel.Range target = null)
         {
+            Write(MAINSHEET.LINERMATERIALCLASS, MaterialClass.Custom.ToString());
         }
 
         public virtual void OnMaterialClassChange(Excel.Range target = null)
         {
+            OnTemperatureChange(target);
         }
 
         public virtual void OnLinerMaterialClassChange(Excel.Range target = null)
         {
+            OnTemperatureChange(target);
         }
 
+        /// <summary>
+        /// A material from the list takes the standard's C-Mn derating at the sheet's temperature;
+        /// a custom material keeps the deratings the user gave.
+        /// </summary>
         public virtual void OnTemperatureChange(Excel.Range target = null)
         {
+            var temperature = ExcelEnum.FromCell(Mapper.IO.Read(MAINSHEET.TEMPERATURE), typeof(double?)) as double?;
+            if (temperature == null) return;
+            var derating = Factors.TemperatureDerating(temperature.Value) / InputUnits.Stress;
+            if (IsListed(MAINSHEET.MATERIALCLASS))
+            {
+                Write(MAINSHEET.YIELDSTRESSTEMPERATUREDERATING, derating);
+                Write(MAINSHEET.TENSILESTRENGTHTEMPERATUREDERATING, derating);
+            }
+            if (IsListed(MAINSHEET.LINERMATERIALCLASS))
+            {
+                Write(MAINSHEET.LINERYIELDSTRESSTEMPERATUREDERATING, derating);
+                Write(MAINSHEET.LINERTENSILESTRENGTHTEMPERATUREDERATING, derating);
+            }
         }
 
         public virtual void OnFuFyTempChange(Excel.Range target = null)
         {
+            OnMaterialClassToCustom(target);
         }
 
         public virtual void OnManuProcessChange(Excel.Range target = null)
         {
+            var process = ExcelEnum.LookupStringGetEnum<ManufacturingProcess>(Mapper.IO.Read(MAINSHEET.MANUFACTURINGPROCESS));
+            if (process != null) Write(MAINSHEET.FABRICATIONFACTOR, Factors.AlphaFab(process.Value));
         }
 
+        /// <summary>
+        /// An emptied fabrication factor is taken again from the manufacturing process.
+        /// </summary>
         public virtual void OnFabrFactorChange(Excel.Range target = null)
         {
+            if (Mapper.IO.Read(MAINSHEET.FABRICATIONFACTOR) == null) OnManuProcessChange(target);
         }
 
+        /// <summary>
+        /// The load input handlers empty the cells that the chosen option does not use.
+        /// </summary>
         public virtual void OnMomentTypeChange(Excel.Range target = null)
         {
+            var option = ExcelEnum.LookupStringGetEnum<MomentInputOption>(Mapper.IO.Read(MAINSHEET.MOMENTINPUTOPTION));
+            ClearUnused(option == MomentInputOption.Implicit, option == MomentInputOption.NA,
+                MAINSHEET.MOMENTFUNCTIONAL, MAINSHEET.MOMENTENVIRONMENTAL, MAINSHEET.LOADEFFECTFACTORMOMENT);
         }
 
         public virtual void OnForceTypeChange(Excel.Range target = null)
         {
+            var option = ExcelEnum.LookupStringGetEnum<ForceInputOption>(Mapper.IO.Read(MAINSHEET.FORCEINPUTOPTION));
+            if (option == ForceInputOption.NA) ClearUnused(false, true, MAINSHEET.FORCEFUNCTIONAL, MAINSHEET.FORCEENVIRONMENTAL, MAINSHEET.LOADEFFECTFACTORFORCE);
         }
 
         public virtual void OnStrainTypeChange(Excel.Range target = null)
         {
+            var option = ExcelEnum.LookupStringGetEnum<StrainInputOption>(Mapper.IO.Read(MAINSHEET.STRAININPUTOPTION));
+            ClearUnused(option == StrainInputOption.Implicit, option == StrainInputOption.NA,
+                MAINSHEET.STRAINFUNCTIONAL, MAINSHEET.STRAINENVIRONMENTAL, MAINSHEET.LOADEFFECTFACTORSTRAIN);
+        }
+
+        private void ClearUnused(bool implicitInput, bool notApplicable, string functional, string environmental, string loadEffectFactor)
+        {
+            if (implicitInput || notApplicable)
+            {
+                Write(functional, null);
+                Write(environmental, null);
+            }
+            if (!implicitInput) Write(loadEffectFactor, null);
+        }
+
+        private bool IsListed(string materialClassName)
+        {
+            var materialClass = ExcelEnum.LookupStringGetEnum<MaterialClass>(Mapper.IO.Read(materialClassName));
+            return materialClass == null || materialClass == MaterialClass.List;
+        }
+
+        private void Write(string name, object value) => Mapper.IO.Write(name, value);
+
+        private Map<T> DefineMap<T>(Func<Keys, string> key, Expression<Func<ExcelInputData, T>> property)
+            => Mapper.Define(this, key(MapKeys), property);
+
+        private static readonly Keys MapKeys = new Keys();
+
+        /// <summary>
+        /// The Main sheet's name of each input.
+        /// </summary>
+        private sealed class Keys
+        {
+            public string SteelDiameter => MAINSHEET.STEELDIAMETER;
+            public string SteelDiameterInputOption => MAINSHEET.STEELDIAMETERINPUTOPTION;
+            public string SteelWallThicknessNominal => MAINSHEET.STEELWALLTHICKNESSNOMINAL;
+            public string SteelWallThicknessFabricationTolerance => MAINSHEET.STEELWALLTHICKNESSFABRICATIONTOLERANCE;
+            public string ErosionAllowance => MAINSHEET.EROSIONALLOWANCE;
+            public string SteelWallThicknessFabricationToleranceInputOption => MAINSHEET.STEELWALLTHICKNESSFABRICATIONTOLERANCEINPUTOPTION;
+            public string SteelWallThicknessCorrosionAllowance => MAINSHEET.STEELWALLTHICKNESSCORROSIONALLOWANCE;
+            public string OutOfRoundness => MAINSHEET.OUTOFROUNDNESS;
+            public string GirthWeldFactor => MAINSHEET.GIRTHWELDFACTOR;
+            public string MaterialClass => MAINSHEET.MATERIALCLASS;
+            public string SMYS => MAINSHEET.SMYS;
+            public string SMTS => MAINSHEET.SMTS;
+            public string Temperature => MAINSHEET.TEMPERATURE;
+            public string YieldStressTempearatureDerating => MAINSHEET.YIELDSTRESSTEMPERATUREDERATING;
+            public string TensileStrengthTemperatureDerating => MAINSHEET.TENSILESTRENGTHTEMPERATUREDERATING;
+            public string Emodulus => MAINSHEET.EMODULUS;
+            public string PoissonsRatio => MAINSHEET.POISSONSRATIO;
+            public string MaxYieldToTensileRatio => MAINSHEET.MAXYIELDTOTENSILERATIO;
+            public string ManufacturingProcess => MAINSHEET.MANUFACTURINGPROCESS;
+            public string FabricationFactor => MAINSHEET.FABRICATIONFACTOR;
+            public string MaterialHasLuderPlateau => MAINSHEET.MATERIALHASLUDERPLATEAU;
+            public string SupplementaryRequirementU => MAINSHEET.SUPPLEMENTARYREQUIREMENTU;
+            public string LinerWallThicknessNominal => MAINSHEET.LINERWALLTHICKNESS;
+            public string LinerEnabled => MAINSHEET.LINERENABLED;
+            public string LinerType => MAINSHEET.LINERTYPE;
+            public string LinerMaterialClass => MAINSHEET.LINERMATERIALCLASS;
+            public string LinerSMYS => MAINSHEET.LINERSMYS;
+            public string LinerSMTS => MAINSHEET.LINERSMTS;
+            public string LinerYieldStressTempearatureDerating => MAINSHEET.LINERYIELDSTRESSTEMPERATUREDERATING;
+            public string LinerTensileStrengthTemperatureDerating => MAINSHEET.LINERTENSILESTRENGTHTEMPERATUREDERATING;
+            public string IncidentalToDesignPressureRatio => MAINSHEET.INCIDENTALTODESIGNPRESSURERATIO;
+            public string WaterDepth => MAINSHEET.WATERDEPTH;
+            public string WaterDensityExternal => MAINSHEET.MASSDENSITYEXTERNAL;
+            public string MinElevation => MAINSHEET.MINELEVATION;
+            public string MaxElevation => MAINSHEET.MAXELEVATION;
+            public string NominalDiameterArrestor => MAINSHEET.NOMINALARRESTORDIAMETER;
+            public string NominalLengthArrestor => MAINSHEET.NOMINALLENGTHARRESTOR;
+            public string NominalThicknessArrestor => MAINSHEET.NOMINALTHICKNESSARRESTOR;
+            public string SMYSArrestor => MAINSHEET.SMYSARRESTOR;
+            public string ArrestorEnabled => MAINSHEET.ARRESTORENABLED;
+            public string ArrestorDiameterInputOption => MAINSHEET.ARRESTORDIAMETERINPUTOPTION;
         }
 
         private static class InputMapperHolder

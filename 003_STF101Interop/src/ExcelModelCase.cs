@@ -1,12 +1,11 @@
 using System.Runtime.InteropServices;
 using STF101.Controllers;
-using STF101.Results;
 using STF101.Models;
 using STF101.Models.Interfaces.InputInterfaces;
 using STF101.Models.Interfaces.ResultInterfaces;
 using MelroVel;
-using STF101.Common.Utils;
-using STF101.Common;
+using MelroVel.Model.Beans;
+using STF101.Interop.Constants;
 
 namespace STF101.Interop
 {
@@ -25,6 +24,20 @@ namespace STF101.Interop
             CorrodedRange     = "$B$13";
             ErodedRange       = "$B$18";
             DeratedRange = "$B$37";
+            _mb = new CaseBean(io, this);
+        }
+
+        /// <summary>
+        /// Points the ranges at the Main sheet's names of one check; a check without a name for a
+        /// setting reads it as empty.
+        /// </summary>
+        protected void SetRanges(string condition, string safetyClass, string corroded, string eroded, string derated)
+        {
+            ConditionRange = condition;
+            SafetyClassRange = safetyClass;
+            CorrodedRange = corroded;
+            ErodedRange = eroded;
+            DeratedRange = derated;
         }
         string conditionAddress = "$B$2";
         string safetyClassAddress = "$B$10";
@@ -117,6 +130,12 @@ namespace STF101.Interop
     [ComVisible(false)]
     public class ExcelModelCaseBurstOperation : ExcelModelCase
     {
+        public ExcelModelCaseBurstOperation(ExcelIO io) : base(io)
+        {
+            SetRanges(null, MAINSHEET.BURSTSAFETYCLASSOPERATION, MAINSHEET.BURSTINCLUDECORROSIONALLOWANCEOPERATION,
+                MAINSHEET.BURSTINCLUDEEROSIONALLOWANCEOPERATION, MAINSHEET.BURSTINCLUDEDERATINGOPERATION);
+        }
+
         public override PipelineCondition? PipelineCondition
         {
             get
@@ -140,6 +159,15 @@ namespace STF101.Interop
     [ComVisible(false)]
     public class ExcelModelCaseBurstTest : ExcelModelCase
     {
+        /// <summary>
+        /// The system test takes the operation's safety class; the sheet has no test condition.
+        /// </summary>
+        public ExcelModelCaseBurstTest(ExcelIO io) : base(io)
+        {
+            SetRanges(null, MAINSHEET.BURSTSAFETYCLASSOPERATION, MAINSHEET.BURSTINCLUDECORROSIONALLOWANCETEST,
+                MAINSHEET.BURSTINCLUDEEROSIONALLOWANCETEST, MAINSHEET.BURSTINCLUDEDERATINGTEST);
+        }
+
         public override PipelineCondition? PipelineCondition
         {
             get
@@ -158,7 +186,7 @@ namespace STF101.Interop
         {
             get
             {
-                return ExcelEnum.LookupStringGetEnum<TestSafetyClass>(_mb.SafetyClass);
+                return (SafetyClass?)ExcelEnum.LookupStringGetEnum<TestSafetyClass>(_mb.SafetyClass);
             }
             set
             {
@@ -173,21 +201,41 @@ namespace STF101.Interop
     [ComVisible(false)]
     public class ExcelModelCaseCollapse : ExcelModelCase
     {
+        public ExcelModelCaseCollapse(ExcelIO io) : base(io)
+        {
+            SetRanges(MAINSHEET.COLLAPSELOADCONDITION, MAINSHEET.COLLAPSESAFETYCLASS, MAINSHEET.COLLAPSEINCLUDECORROSIONALLOWANCE,
+                MAINSHEET.COLLAPSEINCLUDEEROSIONALLOWANCE, MAINSHEET.COLLAPSEINCLUDEDERATING);
+        }
     }
 
     [ComVisible(false)]
     public class ExcelModelCasePropBuck : ExcelModelCase
     {
+        public ExcelModelCasePropBuck(ExcelIO io) : base(io)
+        {
+            SetRanges(MAINSHEET.PROPBUCKLINGLOADCONDITION, MAINSHEET.PROPBUCKLINGSAFETYCLASS, MAINSHEET.PROPBUCKLINGINCLUDECORROSIONALLOWANCE,
+                MAINSHEET.PROPBUCKLINGINCLUDEEROSIONALLOWANCE, MAINSHEET.PROPBUCKLINGINCLUDEDERATING);
+        }
     }
 
     [ComVisible(false)]
     public class ExcelModelCaseDcc : ExcelModelCase
     {
+        public ExcelModelCaseDcc(ExcelIO io) : base(io)
+        {
+            SetRanges(MAINSHEET.DCCLOADCONDITION, MAINSHEET.DCCSAFETYCLASS, MAINSHEET.DCCINCLUDECORROSIONALLOWANCE,
+                MAINSHEET.DCCINCLUDEEROSIONALLOWANCE, MAINSHEET.DCCINCLUDEDERATING);
+        }
     }
 
     [ComVisible(false)]
     public class ExcelModelCaseLcc : ExcelModelCase
     {
+        public ExcelModelCaseLcc(ExcelIO io) : base(io)
+        {
+            SetRanges(MAINSHEET.LCCLOADCONDITION, MAINSHEET.LCCSAFETYCLASS, MAINSHEET.LCCINCLUDECORROSIONALLOWANCE,
+                MAINSHEET.LCCINCLUDEEROSIONALLOWANCE, MAINSHEET.LCCINCLUDEDERATING);
+        }
     }
 
 

@@ -1,4 +1,6 @@
 using MelroVel;
+using MelroVel.Model.Beans;
+using STF101.Interop.Constants;
 using STF101.Models;
 
 namespace STF101.Interop
@@ -17,13 +19,16 @@ namespace STF101.Interop
         public ExcelMomentLoads(ExcelIO io)
         {
             // Set ranges specific for Excel
-            MomentInputRange      = "B10";
-            FunctionalRange       = "B11";
-            EnvironmentalRange    = "B12";
-            LoadEffectFactorRange = "B13";
+            MomentInputRange      = MAINSHEET.MOMENTINPUTOPTION;
+            FunctionalRange       = MAINSHEET.MOMENTFUNCTIONAL;
+            EnvironmentalRange    = MAINSHEET.MOMENTENVIRONMENTAL;
+            LoadEffectFactorRange = MAINSHEET.LOADEFFECTFACTORMOMENT;
 
-            OdRange               = "B3";
-            EModRange             = "B5";
+            OdRange               = MAINSHEET.STEELDIAMETER;
+            EModRange             = MAINSHEET.EMODULUS;
+
+            _mb = new LoadsBean(io, this);
+            ReloadUnits();
         }
 
         private MomentInputOption _previousInputOption;
@@ -107,12 +112,12 @@ namespace STF101.Interop
         private double? ToXlValue(double? value)
         {
             // Every value here converts through the Functional unit entry, so Environmental and
-            // LoadEffectFactor share its unit.
-            return InputUnitUtils[nameof(Functional)].ToXLValue(value);
+            // LoadEffectFactor share its unit. The value comes from the sheet and leaves in SI.
+            return InputUnitUtils[nameof(Functional)].ToSIValue(value);
         }
         private double? FromXlValue(double? value)
         {
-            return InputUnitUtils[nameof(Functional)].ToSIValue(value);
+            return InputUnitUtils[nameof(Functional)].ToXLValue(value);
         }
         public void ReloadUnits()
         {

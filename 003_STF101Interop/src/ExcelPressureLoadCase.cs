@@ -7,6 +7,8 @@
 using System.Runtime.InteropServices;
 
 using MelroVel;
+using MelroVel.Model.Beans;
+using STF101.Interop.Constants;
 using STF101.Models;
 
 namespace STF101.Interop
@@ -19,30 +21,21 @@ namespace STF101.Interop
         private string _palpaMessage, _palaIntMessage, _palaExtMessage;
 
         /// <summary>
-        /// The three range properties always return null and discard anything passed to their
-        /// protected setters.
+        /// The names of the case's pressure, reference depth and internal mass density.
         /// </summary>
-        public string PressureRange
-        {
-            get { return null; }
-            protected set { }
-        }
+        public string PressureRange { get; protected set; }
 
-        public string HeightRange
-        {
-            get { return null; }
-            protected set { }
-        }
+        public string HeightRange { get; protected set; }
 
-        public string MassDensityRange
-        {
-            get { return null; }
-            protected set { }
-        }
+        public string MassDensityRange { get; protected set; }
 
-        protected ExcelPressureLoadCase(ExcelIO io)
+        protected ExcelPressureLoadCase(ExcelIO io, string pressure, string height, string massDensity)
             : base()
         {
+            PressureRange = pressure;
+            HeightRange = height;
+            MassDensityRange = massDensity;
+            _mb = new PressureBean(io, this);
         }
 
         /// <summary>
@@ -70,15 +63,27 @@ namespace STF101.Interop
     [ComVisible(false)]
     public class ExcelOperationDesignLoadCase : ExcelPressureLoadCase
     {
+        public ExcelOperationDesignLoadCase(ExcelIO io)
+            : base(io, MAINSHEET.PRESSUREINTERNALOPERATION, MAINSHEET.REFERENCEDEPTHOPERATION, MAINSHEET.MASSDENSITYINTERNALOPERATION)
+        {
+        }
     }
 
     [ComVisible(false)]
     public class ExcelTestPressureLoadCase : ExcelPressureLoadCase
     {
+        public ExcelTestPressureLoadCase(ExcelIO io)
+            : base(io, MAINSHEET.PRESSUREINTERNALTEST, MAINSHEET.REFERENCEDEPTHTEST, MAINSHEET.MASSDENSITYINTERNALTEST)
+        {
+        }
     }
 
     [ComVisible(false)]
     public class ExcelPminPressureLoadCase : ExcelPressureLoadCase
     {
+        public ExcelPminPressureLoadCase(ExcelIO io)
+            : base(io, MAINSHEET.PRESSUREINTERNALMIN, MAINSHEET.REFERENCEDEPTHMIN, MAINSHEET.MASSDENSITYINTERNALMIN)
+        {
+        }
     }
 }

@@ -1,6 +1,7 @@
 using STF101.Models;
-using STF101.Toolbox;
 using MelroVel;
+using MelroVel.Model.Beans;
+using STF101.Interop.Constants;
 
 namespace STF101.Interop
 {
@@ -18,15 +19,18 @@ namespace STF101.Interop
         public ExcelStrainLoads(ExcelIO io)
         {
             // Set ranges specific for Excel
-            StrainInputRange        = "B10";
-            FunctionalRange         = "B11";
-            EnvironmentalRange      = "B12";
-            LoadEffectFactorRange    = "B13";
-            AllowableUndulationRange = "B14";
-            StrainStiffeningRange = "B15";
+            StrainInputRange        = MAINSHEET.STRAININPUTOPTION;
+            FunctionalRange         = MAINSHEET.STRAINFUNCTIONAL;
+            EnvironmentalRange      = MAINSHEET.STRAINENVIRONMENTAL;
+            LoadEffectFactorRange    = MAINSHEET.LOADEFFECTFACTORSTRAIN;
+            AllowableUndulationRange = null;
+            StrainStiffeningRange = null;
 
-            OdRange                 = "B3";
-            StrainAllowableRange    = "B5";
+            OdRange                 = MAINSHEET.STEELDIAMETER;
+            StrainAllowableRange    = null;
+
+            _mb = new LoadsBean(io, this);
+            ReloadUnits();
         }
 
         private StrainInputOption _previousInputOption;
@@ -98,12 +102,12 @@ namespace STF101.Interop
         private double? ToXlValue(double? value)
         {
             // Every value here converts through the Functional unit entry, so Environmental and
-            // LoadEffectFactor share its unit.
-            return InputUnitUtils[nameof(Functional)].ToXLValue(value);
+            // LoadEffectFactor share its unit. The value comes from the sheet and leaves in SI.
+            return InputUnitUtils[nameof(Functional)].ToSIValue(value);
         }
         private double? FromXlValue(double? value)
         {
-            return InputUnitUtils[nameof(Functional)].ToSIValue(value);
+            return InputUnitUtils[nameof(Functional)].ToXLValue(value);
         }
 
         /// <summary>

@@ -2,6 +2,7 @@ using System;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using STF101.Models.Database;
+using STF101.Interop.Constants;
 
 namespace STF101.Interop
 {
@@ -129,7 +130,16 @@ namespace STF101.Interop
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool ParseOnOffToBool(string value)
         {
-            return true;
+            // Exact words, case ignored: "On" or "Off".
+            switch (value.Trim().ToLower())
+            {
+                case "on":
+                    return true;
+                case "off":
+                    return false;
+                default:
+                    throw new ArgumentOutOfRangeException(nameof(value));
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -466,103 +476,148 @@ namespace STF101.Interop
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static object ParseOnOffToBool(object value)
         {
-            return null;
+            return ParseOnOffToBool(value.ToString());
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool ParseRunFlagToBool(string value)
         {
-            return true;
+            // "Run" or "Skip", case ignored.
+            switch (value.Trim().ToLower())
+            {
+                case "run":
+                    return true;
+                case "skip":
+                    return false;
+                default:
+                    throw new ArgumentOutOfRangeException(nameof(value));
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static string MapBoolToYesNo(object value)
         {
-            return null;
+            return MapBool(value, "Yes", "No");
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static string MapBoolToRunFlag(object value)
         {
-            return null;
+            return MapBool(value, "Run", "Skip");
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static string MapDiameterType(object value)
         {
-            return null;
+            switch (value)
+            {
+                case DiameterType.ID:
+                case DiameterInputOption.IDName:
+                    return "ID";
+                case DiameterType.OD:
+                case DiameterInputOption.ODName:
+                    return "OD";
+                default:
+                    return COMMONCONSTANTS.NOTAPPLICABLE;
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static string MapDiameterString(object value)
         {
-            return null;
+            var type = MapDiameterType(value);
+            return type == "ID" ? "Inner diameter" : type == "OD" ? "Outer diameter" : COMMONCONSTANTS.NOTAPPLICABLE;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static string MapPipelineCondition(object value)
         {
-            return null;
+            return value is PipelineCondition.SystemTest ? "System test" : MapName(value);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static string MapLinerType(object value)
         {
-            return null;
+            switch (value)
+            {
+                case LinerType.MechAttached:
+                    return "Mechanically in contact";
+                case LinerType.NotAttached:
+                    return "Not in contact";
+                default:
+                    return COMMONCONSTANTS.NOTAPPLICABLE;
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static string MapBoolToOnOff(object value)
         {
-            return null;
+            return MapBool(value, "On", "Off");
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static string MapSafetyClass(object value)
         {
-            return null;
+            // Written as the sheet shows it ("Low", "Normal", "High"); ParseSafetyClass reads back only Normal and High.
+            var name = MapName(value);
+            return name == COMMONCONSTANTS.NOTAPPLICABLE ? name : name.Substring(0, 1) + name.Substring(1).ToLower();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static string MapSteelWallThicknessFabricationToleranceInputOption(object value)
         {
-            return null;
+            return MapName(value);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static string MapMaterialClass(object value)
         {
-            return null;
+            return MapName(value);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static string MapMomentType(object value)
         {
-            return null;
+            return MapName(value);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static string MapStrainType(object value)
         {
-            return null;
+            return MapName(value);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static string MapForceType(object value)
         {
-            return null;
+            return MapName(value);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static string MapUtilisationText(double? utilisation)
         {
-            return null;
+            if (utilisation == null || double.IsNaN(utilisation.Value)) return COMMONCONSTANTS.NOTAPPLICABLE;
+            return utilisation.Value <= 1 ? "OK" : "NOT OK";
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static string MapOverpressureText(bool isInternalOverpressure)
         {
-            return null;
+            // ParseCaseDataFormat reads these back as InternalOverPressure and ExternalOverPressure.
+            return isInternalOverpressure ? "Internal overpressure" : "External overpressure";
+        }
+
+        private static string MapBool(object value, string yes, string no)
+        {
+            return value is bool flag ? (flag ? yes : no) : COMMONCONSTANTS.NOTAPPLICABLE;
+        }
+
+        /// <summary>
+        /// An enum is shown by its member name; anything else does not apply.
+        /// </summary>
+        private static string MapName(object value)
+        {
+            return value is Enum ? value.ToString() : COMMONCONSTANTS.NOTAPPLICABLE;
         }
     }
 }

@@ -5,10 +5,7 @@ using MelroVel.Model.Beans;
 using STF101.Models.Interfaces.ResultInterfaces;
 using STF101.RuntimeValidation.validationRuntime;
 using STF101.RuntimeValidation;
-using STF101.RuntimeValidation.io;
-using STF101.RuntimeValidation.logging;
-using ExcelIO = STF101.RuntimeValidation.io.ExcelIO;
-using Models = STF101.Models.Models;
+using ExcelIO = MelroVel.ExcelIO;
 using System.Collections.Generic;
 using STF101.Interop.Reports;
 using System.IO.Compression;
@@ -39,23 +36,43 @@ namespace STF101.Interop
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return null;
+                return _warningMessages;
             }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public RuntimeValidation()
         {
+            _warningMessages = new List<ValidationResult>();
+            SubscribeToEvents();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void SubscribeToEvents()
         {
+            XlEvtManager.DebugLogged += _onLibDebugLogged;
+            XlEvtManager.InfoLogged += _onLibInfoLogged;
+            XlEvtManager.WarningLogged += _onLibWarningLogged;
+            XlEvtManager.ErrorLogged += _onLibErrorLogged;
+            XlEvtManager.IterationStarting += OnIterationStarting;
+            XlEvtManager.IterationEnded += OnIterationEnded;
+            XlEvtManager.PlotGenerationStarting += OnPlotGenerationStarting;
+            XlEvtManager.PlotGenerationEnded += OnPlotGenerationEnded;
+            XlEvtManager.WarningRaised += _onLibWarningRaised;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void UnsubscribeFromEvents()
         {
+            XlEvtManager.DebugLogged -= _onLibDebugLogged;
+            XlEvtManager.InfoLogged -= _onLibInfoLogged;
+            XlEvtManager.WarningLogged -= _onLibWarningLogged;
+            XlEvtManager.ErrorLogged -= _onLibErrorLogged;
+            XlEvtManager.IterationStarting -= OnIterationStarting;
+            XlEvtManager.IterationEnded -= OnIterationEnded;
+            XlEvtManager.PlotGenerationStarting -= OnPlotGenerationStarting;
+            XlEvtManager.PlotGenerationEnded -= OnPlotGenerationEnded;
+            XlEvtManager.WarningRaised -= _onLibWarningRaised;
         }
 
         /// <summary>
@@ -65,41 +82,49 @@ namespace STF101.Interop
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static void _onLibDebugLogged(string logMessage, string targetAssembly)
         {
+            GlobalLogging.SelectLogger(targetAssembly).Debug(logMessage);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static void _onLibInfoLogged(string logMessage, string targetAssembly)
         {
+            GlobalLogging.SelectLogger(targetAssembly).Info(logMessage);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static void _onLibWarningLogged(string logMessage, string targetAssembly)
         {
+            GlobalLogging.SelectLogger(targetAssembly).Warn(logMessage);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static void _onLibErrorLogged(string logMessage, string targetAssembly)
         {
+            GlobalLogging.SelectLogger(targetAssembly).Error(logMessage);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnIterationStarting()
         {
+            _isIterating = true;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnIterationEnded()
         {
+            _isIterating = false;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnPlotGenerationEnded()
         {
+            _isGeneratingPlot = false;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnPlotGenerationStarting()
         {
+            _isGeneratingPlot = true;
         }
 
         /// <summary>
@@ -109,16 +134,22 @@ namespace STF101.Interop
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void _onLibWarningRaised(ValidationResult validationResult)
         {
+            _warningMessages.Add(validationResult);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void Dispose()
         {
+            Dispose(true);
+            GC.SuppressFinalize(this);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void Dispose(bool disposing)
         {
+            if (_disposed) return;
+            if (disposing) UnsubscribeFromEvents();
+            _disposed = true;
         }
     }
 }

@@ -40,6 +40,11 @@ namespace STF101.Interop.Auth
             private set { }
         }
 
+        /// <summary>
+        /// What the workbook shows of this token.
+        /// </summary>
+        public string Status => _alive ? "Licence valid until " + _licenseExpiry.ToString("yyyy-MM-dd HH:mm") : "Licence has expired";
+
         public string Data
         {
             get { return _data; }

@@ -12,12 +12,13 @@ internal static class AssemblyData
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static string GetVersionString(bool includeRevision = false)
     {
-       return null;
+        var version = CurrentAssemblyVersion();
+        return includeRevision ? version.ToString(3) : version.ToString(2);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     public static Version CurrentAssemblyVersion()
     {
-        return null;
+        return typeof(AssemblyData).Assembly.GetName().Version;
     }
 }

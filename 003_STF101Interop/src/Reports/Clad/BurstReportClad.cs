@@ -3,12 +3,17 @@ namespace STF101.Interop.Reports.Clad;
 using Models.Interfaces.InputInterfaces;
 using Models.Interfaces.ResultInterfaces;
 using Standard;
+using STF101.Interop.Constants;
 
 public class BurstReportClad : ReportBase
 {
     private ISTF101Inputs _inputs;
 
     private ISTF101Results _results;
+
+    public BurstReportClad(MelroVel.ExcelIO xlIo) : base(xlIo)
+    {
+    }
 
 
     /// <summary>
@@ -19,6 +24,12 @@ public class BurstReportClad : ReportBase
 
     public override void Create(bool replace = false)
     {
-        
+        _inputs = Inputs;
+        _results = Results;
+        new BurstReport(XlIo).Create(replace);
+        var sheet = GetReportSheet(BURSTREPORT.SHNAME);
+        // The clad layer counts towards the burst resistance.
+        PutAt(sheet, BURSTREPORT.OPERATIONALRESULTS, 6, Out(_results.CradMaterialBurstPressure, UI.OutputUnits.Pressure));
+        Log.Info("Clad burst resistance written");
     }
 }

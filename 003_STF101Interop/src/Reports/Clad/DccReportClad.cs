@@ -10,6 +10,10 @@ public class DccReportClad : ReportBase
 
     private ISTF101Results _results;
 
+    public DccReportClad(MelroVel.ExcelIO xlIo) : base(xlIo)
+    {
+    }
+
 
     /// <summary>
     /// Fetched on each access; the logger takes this class's name from the getter.
@@ -19,5 +23,8 @@ public class DccReportClad : ReportBase
 
     public override void Create(bool replace = false)
     {
+        _inputs = Inputs;
+        _results = Results;
+        new DccReport(XlIo).Create(replace);
     }
 }

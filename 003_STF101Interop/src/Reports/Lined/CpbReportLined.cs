@@ -16,7 +16,7 @@ namespace STF101.Interop.Reports.Lined
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return null;
+                return log4net.LogManager.GetLogger(typeof(CpbReportLined));
             }
         }
 
@@ -27,6 +27,9 @@ namespace STF101.Interop.Reports.Lined
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override void Create(bool replace = false)
         {
+            _inputs = Inputs;
+            _results = Results;
+            new Standard.CpbReport(XlIo).Create(replace);
         }
     }
 }

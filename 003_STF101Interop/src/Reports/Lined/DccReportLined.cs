@@ -10,6 +10,10 @@ public class DccReportLined : ReportBase
 
     private ISTF101Results _results;
 
+    public DccReportLined(MelroVel.ExcelIO xlIo) : base(xlIo)
+    {
+    }
+
 
     /// <summary>
     /// Fetched on each access; the getter's declaring type makes the logger name this class.
@@ -19,6 +23,9 @@ public class DccReportLined : ReportBase
 
     public override void Create(bool replace = false)
     {
+        _inputs = Inputs;
+        _results = Results;
+        new DccReport(XlIo).Create(replace);
     }
 
 }

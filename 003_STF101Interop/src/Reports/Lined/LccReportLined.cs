@@ -10,6 +10,10 @@ public class LccReportLined : ReportBase
 
     private ISTF101Results _results;
 
+    public LccReportLined(MelroVel.ExcelIO xlIo) : base(xlIo)
+    {
+    }
+
 
     /// <summary>
     /// Fetched on each access; the getter's declaring type makes the logger name this class.
@@ -19,5 +23,8 @@ public class LccReportLined : ReportBase
 
     public override void Create(bool replace = false)
     {
+        _inputs = Inputs;
+        _results = Results;
+        new LccReport(XlIo).Create(replace);
     }
 }

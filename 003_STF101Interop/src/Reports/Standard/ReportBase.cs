@@ -1,4 +1,10 @@
+using System;
+using System.IO;
+using System.Linq;
 using System.Runtime.CompilerServices;
+using Microsoft.Office.Interop.Excel;
+using STF101.Interop.Constants;
+using STF101.Models;
 
 namespace STF101.Interop.Reports.Standard
 {
@@ -14,7 +20,18 @@ namespace STF101.Interop.Reports.Standard
         [MethodImpl(MethodImplOptions.NoInlining)]
         public ReportBase(MelroVel.ExcelIO xlIo)
         {
+            XlIo = xlIo;
+            _excelApplicationInstance = xlIo.Application;
+            _wb = xlIo.Workbook;
         }
+
+        protected MelroVel.ExcelIO XlIo { get; }
+
+        protected ExcelModel Model => ((ExcelAdapter)XlIo).CurrentModel;
+
+        protected ExcelInputData Inputs => (ExcelInputData)Model.Inputs;
+
+        protected ResultData Results => Model.Results;
 
         /// <summary>
         /// C# takes an optional argument's default from the type the call is made through, so
@@ -28,19 +45,79 @@ namespace STF101.Interop.Reports.Standard
         [MethodImpl(MethodImplOptions.NoInlining)]
         public Microsoft.Office.Interop.Excel.Worksheet GetReportSheet(string shname, bool replace = false)
         {
-            return null;
+            var existing = _wb.Worksheets.Cast<Worksheet>().FirstOrDefault(sheet => sheet.Name == shname);
+            if (existing != null && !replace) return existing;
+            var alerts = _excelApplicationInstance.DisplayAlerts;
+            _excelApplicationInstance.DisplayAlerts = false;
+            existing?.Delete();
+            _excelApplicationInstance.DisplayAlerts = alerts;
+            var last = (Worksheet)_wb.Worksheets[_wb.Worksheets.Count];
+            ((Worksheet)GetTemplateBook().Worksheets[shname]).Copy(After: last);
+            return (Worksheet)_wb.Worksheets[shname];
+        }
+
+        /// <summary>
+        /// Writes values into a named block of the report sheet from the top; a value that does not
+        /// apply (null or NaN) shows as not applicable.
+        /// </summary>
+        protected static void Put(Worksheet sheet, string name, params object[] values)
+        {
+            sheet.Names.Item(name).RefersToRange.Value2 = values
+                .Select(v => v == null || v is double d && double.IsNaN(d) ? COMMONCONSTANTS.NOTAPPLICABLE : v).ToArray();
+        }
+
+        /// <summary>
+        /// Writes one value at a row of a named block.
+        /// </summary>
+        protected static void PutAt(Worksheet sheet, string name, int row, object value)
+        {
+            sheet.Names.Item(name).RefersToRange[row].Value2 = value is double d && double.IsNaN(d) ? COMMONCONSTANTS.NOTAPPLICABLE : value;
+        }
+
+        /// <summary>
+        /// An SI value in the report's unit.
+        /// </summary>
+        protected static object Out(double? value, double unit = 1) => value / unit;
+
+        protected void PutDiameter(Worksheet sheet, string diameterName, string inputOption)
+        {
+            Put(sheet, diameterName, Parsers.MapDiameterString(Inputs.SteelDiameterInputOption));
+            Put(sheet, inputOption, Parsers.MapDiameterType(Inputs.SteelDiameterInputOption));
+        }
+
+        /// <summary>
+        /// The steel inputs that open the burst and collapse reports.
+        /// </summary>
+        protected object[] SteelInputs()
+        {
+            var i = Inputs;
+            return new[] { Out(i.SteelDiameter, UI.OutputUnits.Length), Out(i.Tnom, UI.OutputUnits.Length),
+                Out(i.SteelWallThicknessFabricationTolerance, UI.OutputUnits.Length), Out(i.SteelWallThicknessCorrosionAllowance, UI.OutputUnits.Length),
+                Out(i.ErosionAllowance, UI.OutputUnits.Length), Out(i.SteelSMYS, UI.OutputUnits.Stress), Out(i.SteelSMTS, UI.OutputUnits.Stress),
+                Parsers.MapBoolToYesNo(i.SupplementaryRequirementU), Out(i.WaterDepth, UI.OutputUnits.Depth) };
+        }
+
+        /// <summary>
+        /// The inputs that open the load interaction reports, up to the case's safety class.
+        /// </summary>
+        protected object[] LoadInputs(ModelCase check)
+        {
+            var i = Inputs;
+            return new[] { Out(i.SteelDiameter, UI.OutputUnits.Length), Out(i.Tnom, UI.OutputUnits.Length),
+                Out(i.SteelWallThicknessCorrosionAllowance, UI.OutputUnits.Length), Out(i.SteelSMYS, UI.OutputUnits.Stress),
+                Out(i.SteelSMTS, UI.OutputUnits.Stress), Parsers.MapSafetyClass(check.SafetyClass) };
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetTemplatePath()
         {
-            return null;
+            return Path.Combine(Path.GetDirectoryName(typeof(ReportBase).Assembly.Location), "Templates", "Reports.xml");
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private Microsoft.Office.Interop.Excel.Workbook GetTemplateBook()
         {
-            return null;
+            return _excelApplicationInstance.Workbooks.Open(GetTemplatePath());
         }
     }
 }
