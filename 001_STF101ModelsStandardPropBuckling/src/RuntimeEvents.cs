@@ -51,8 +51,6 @@ namespace STF101.RuntimeValidation.events
         public static void LogError(string message, string targetAssembly = TargetAssembly) => ErrorLogged?.Invoke(message, targetAssembly);
         public static void OnIterationStarting() => IterationStarting?.Invoke();
         public static void OnIterationEnded() => IterationEnded?.Invoke();
-        public static void OnPlotGenerationStarting() => PlotGenerationStarting?.Invoke();
-        public static void OnPlotGenerationEnded() => PlotGenerationEnded?.Invoke();
 
         public static void RaiseWarning(ValidationResult warning)
         {

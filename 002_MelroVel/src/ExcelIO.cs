@@ -64,12 +64,6 @@ namespace MelroVel
             return Guard(() => xlName.RefersToRange, name);
         }
 
-        public bool HasName(string name)
-        {
-            try { GetRange(name); return true; }
-            catch (InvalidNameException) { return false; }
-        }
-
         public object Read(string name)
         {
             var range = GetRange(name);

@@ -544,7 +544,23 @@ namespace STF101.Interop
             return materialClass == null || materialClass == MaterialClass.List;
         }
 
-        private void Write(string name, object value) => Mapper.IO.Write(name, value);
+        /// <summary>
+        /// Writes a derived cell with events off, so the write does not pass for a user's edit.
+        /// </summary>
+        private void Write(string name, object value)
+        {
+            var application = Mapper.IO.Application;
+            var events = application.EnableEvents;
+            application.EnableEvents = false;
+            try
+            {
+                Mapper.IO.Write(name, value);
+            }
+            finally
+            {
+                application.EnableEvents = events;
+            }
+        }
 
         private Map<T> DefineMap<T>(Func<Keys, string> key, Expression<Func<ExcelInputData, T>> property)
             => Mapper.Define(this, key(MapKeys), property);

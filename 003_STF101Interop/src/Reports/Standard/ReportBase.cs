@@ -111,7 +111,8 @@ namespace STF101.Interop.Reports.Standard
         [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetTemplatePath()
         {
-            return Path.Combine(Path.GetDirectoryName(typeof(ReportBase).Assembly.Location), "Templates", "Reports.xml");
+            // CodeBase, not Location: a shadow-copied assembly still finds the template beside its original.
+            return Path.Combine(Path.GetDirectoryName(new Uri(typeof(ReportBase).Assembly.CodeBase).LocalPath), "Templates", "Reports.xml");
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
