@@ -48,12 +48,12 @@ namespace STF101.Models
         /// <summary>
         /// Corrosion and erosion allowances that the case includes, plus the fabrication tolerance when asked.
         /// </summary>
-        protected double Allowances(ModelCase c, bool fabrication) =>
+        protected internal double Allowances(ModelCase c, bool fabrication) =>
             (fabrication ? In.SteelWallThicknessFabricationTolerance ?? 0 : 0)
             + (c.IncludeCorrosionAllowance == true ? In.SteelWallThicknessCorrosionAllowance ?? 0 : 0)
             + (c.IncludeErosionAllowance == true ? In.ErosionAllowance ?? 0 : 0);
 
-        protected (double Fy, double Fu) Strength(ModelCase c)
+        protected internal (double Fy, double Fu) Strength(ModelCase c)
         {
             var derate = c.IncludeDerating == true;
             var u = In.SupplementaryRequirementU == true;

@@ -1,6 +1,5 @@
 using STF101.Models.Interfaces.InputInterfaces;
 using STF101.Models.Interfaces.ResultInterfaces;
-using STF101.Models.Standard;
 using STF101.Models.Standard.Burst;
 using STF101.Models.Standard.PropBuckling;
 
@@ -18,7 +17,7 @@ namespace STF101.Models
         /// the steel wall that the operation pressure needs alone when a liner is enabled, and the
         /// steel plus liner nominal thickness.
         /// </summary>
-        public ResultData(ISTF101Inputs inputs, PressureLoadCase operation = null, SafetyClass safetyClass = SafetyClass.NORMAL)
+        public ResultData(ISTF101Inputs inputs, PressureLoadCase operation = null, ModelCase burst = null)
         {
             var liner = inputs.LinerEnabled == true;
             SumOfIndividualLayerThickness = inputs.Tnom + (liner ? inputs.LinerWallThicknessNominal ?? 0 : 0);
@@ -27,11 +26,11 @@ namespace STF101.Models
             if (liner && operation != null)
             {
                 var load = new Loading(inputs, operation, null);
-                var u = inputs.SupplementaryRequirementU == true;
-                var fy = Factors.Fy(inputs.SteelSMYS ?? NaN, 0, u);
-                var fu = Factors.Fu(inputs.SteelSMTS ?? NaN, 0, u);
-                var allowances = (inputs.SteelWallThicknessFabricationTolerance ?? 0) + (inputs.SteelWallThicknessCorrosionAllowance ?? 0);
-                var required = BurstCheck.MinimumWallThickness(load.Pli, load.Pe, inputs.OuterDiameter ?? NaN, fy, fu, safetyClass, allowances);
+                var pipe = new Pipe(inputs, this);
+                burst ??= new ModelCase { IncludeCorrosionAllowance = true };
+                var (fy, fu) = pipe.Strength(burst);
+                var required = BurstCheck.MinimumWallThickness(load.Pli, load.Pe, inputs.OuterDiameter ?? NaN, fy, fu,
+                    burst.SafetyClass ?? SafetyClass.NORMAL, pipe.Allowances(burst, true));
                 if (!double.IsNaN(required)) MinimumSingleWallRequirement = required;
             }
         }

@@ -303,7 +303,7 @@ namespace STF101.Interop
             var operation = new ExcelOperationDesignLoadCase(this);
             var burst = new ExcelModelCaseBurstOperation(this);
             Execute();
-            Model = ExcelModelFactory.GetModel(inputs, new ResultData(inputs, operation, burst.SafetyClass ?? SafetyClass.NORMAL), this);
+            Model = ExcelModelFactory.GetModel(inputs, new ResultData(inputs, operation, burst), this);
             Model.BurstOperationCase = burst;
             Model.BurstTestCase = new ExcelModelCaseBurstTest(this);
             Model.CollapseCase = new ExcelModelCaseCollapse(this);

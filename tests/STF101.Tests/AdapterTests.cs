@@ -130,6 +130,20 @@ namespace STF101.Tests
         }
 
         [Fact]
+        public void DeletingACaseSheetClearsItsRowOfTheCaseTable()
+        {
+            var storage = (Worksheet)_book.Workbook.Worksheets[STORAGESHEET.SHNAME];
+            storage.Copy(After: storage);
+            var sheet = (Worksheet)_book.Workbook.Worksheets[3];
+            sheet.Name = "CaseSheet1";
+            var table = _book.Adapter.GetRange(STORAGESHEET.CASETABLE);
+            table.Resize(2, 2).Value2 = new object[,] { { "Case 0", "Other" }, { "Case 1", "CaseSheet1" } };
+            sheet.Delete();
+            Assert.Null(table[2, 1].Value2);
+            Assert.Equal("Other", table[1, 2].Value2);
+        }
+
+        [Fact]
         public void ACaseSheetWithoutItsButtonsIsRefused()
         {
             var storage = (Worksheet)_book.Workbook.Worksheets[STORAGESHEET.SHNAME];

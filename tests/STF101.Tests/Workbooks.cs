@@ -2,6 +2,10 @@ using System;
 using System.IO;
 using Microsoft.Office.Interop.Excel;
 using STF101.Interop;
+using Xunit;
+
+// The library's event hub and the log are one per process.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace STF101.Tests
 {
