@@ -43,6 +43,9 @@ namespace STF101.Models
 
         protected double D => In.OuterDiameter ?? double.NaN;
         protected double T => In.Tnom ?? double.NaN;
+        protected double E => In.Emodulus ?? double.NaN;
+        protected double Nu => In.PoissonsRatio ?? 0.3;
+        protected double F0 => In.OutOfRoundness ?? 0;
         protected double Afab => In.FabricationFactor ?? Factors.AlphaFab(In.SteelManuProcess ?? ManufacturingProcess.Seamless);
 
         /// <summary>
@@ -65,6 +68,14 @@ namespace STF101.Models
         private static SafetyClass Class(ModelCase c) => c.SafetyClass ?? SafetyClass.NORMAL;
 
         private double Pmin(Model m) => new Loading(In, m.MinPressure, 1.0).Pli;
+
+        /// <summary>
+        /// The combined loading checks hold for D/t2 up to 45.
+        /// </summary>
+        private void WarnOutsideRange(Model m, double t2, string check)
+        {
+            if (D / t2 > 45) m.Warn("SteelWallThicknessNominal", "D/t2 = " + (D / t2).ToString("0.0") + " is over 45, outside the range of the " + check + " check.");
+        }
 
         protected double ExternalPressure() => Res.ExternalPressure = new Loading(In, null, null).Pe;
 
@@ -104,13 +115,12 @@ namespace STF101.Models
             var pe = ExternalPressure();
             Res.MinimumPressure = Pmin(m);
             Res.CollapseT1 = T - Allowances(c, true);
-            Res.ElasticCollapsePressure = CollapseCheck.Pel(D, Res.CollapseT1, In.Emodulus ?? double.NaN, In.PoissonsRatio ?? 0.3);
+            Res.ElasticCollapsePressure = CollapseCheck.Pel(D, Res.CollapseT1, E, Nu);
             Res.PlasticCollapsePressure = CollapseCheck.Pp(D, Res.CollapseT1, fy, Afab);
-            Res.CollapsePressure = CollapseCheck.Pc(D, Res.CollapseT1, fy, Afab, In.Emodulus ?? double.NaN, In.PoissonsRatio ?? 0.3, In.OutOfRoundness ?? 0,
+            Res.CollapsePressure = CollapseCheck.Pc(D, Res.CollapseT1, fy, Afab, E, Nu, F0,
                 Hub.OnIterationStarting, Hub.OnIterationEnded);
             Res.CollapseUtilisation = (pe - Res.MinimumPressure) * Factors.GammaM * Factors.GammaSC(Class(c), false) / Res.CollapsePressure;
-            Res.CollapseMinimumWallThickness = CollapseCheck.MinimumWallThickness(pe, Res.MinimumPressure, D, fy, Afab, In.Emodulus ?? double.NaN,
-                In.PoissonsRatio ?? 0.3, In.OutOfRoundness ?? 0, Class(c), Allowances(c, true));
+            Res.CollapseMinimumWallThickness = CollapseCheck.MinimumWallThickness(pe, Res.MinimumPressure, D, fy, Afab, E, Nu, F0, Class(c), Allowances(c, true));
             return CalcStatus.Success;
         }
 
@@ -147,7 +157,7 @@ namespace STF101.Models
             Res.ExternalPressure = operation.Pe;
             var pmin = Res.MinimumPressure = Pmin(m);
             var t2 = Res.LccT2 = T - Allowances(c, false);
-            if (D / t2 > 45) m.Warn("SteelWallThicknessNominal", "D/t2 = " + (D / t2).ToString("0.0") + " is over 45, outside the range of the load-controlled check.");
+            WarnOutsideRange(m, t2, "load-controlled");
             var gC = Factors.GammaC(c.PipelineCondition ?? PipelineCondition.Corroded);
             Res.LccBurstResistance = BurstCheck.Pb(D, t2, fy, fu);
             Res.PlasticMoment = LccCheck.Mp(D, t2, fy);
@@ -162,12 +172,12 @@ namespace STF101.Models
             Res.DesignForceA = Factors.DesignLoad(sF, sE, Factors.GammaFA, Factors.GammaEA, gC);
             Res.DesignForceB = Factors.DesignLoad(sF, sE, Factors.GammaFB, Factors.GammaEB, gC);
             var (a, b, internalOverpressure) = LccCheck.Check(operation.Pli, operation.Pe, pmin, mF, mE, sF, sE, gC, D, t2, fy, fu, Afab,
-                In.Emodulus ?? double.NaN, In.PoissonsRatio ?? 0.3, In.OutOfRoundness ?? 0, sc);
+                E, Nu, F0, sc);
             Res.LccUtilisationA = a;
             Res.LccUtilisationB = b;
             Res.LccInternalOverpressure = internalOverpressure;
             Res.LccMinimumWallThickness = LccCheck.MinimumWallThickness(operation.Pli, operation.Pe, pmin, mF, mE, sF, sE, gC, D, fy, fu, Afab,
-                In.Emodulus ?? double.NaN, In.PoissonsRatio ?? 0.3, In.OutOfRoundness ?? 0, sc, Allowances(c, false));
+                E, Nu, F0, sc, Allowances(c, false));
             return CalcStatus.Success;
         }
 
@@ -179,7 +189,7 @@ namespace STF101.Models
             var pe = ExternalPressure();
             var pmin = Res.MinimumPressure = Pmin(m);
             var t2 = Res.DccT2 = T - Allowances(c, false);
-            if (D / t2 > 45) m.Warn("SteelWallThicknessNominal", "D/t2 = " + (D / t2).ToString("0.0") + " is over 45, outside the range of the displacement-controlled check.");
+            WarnOutsideRange(m, t2, "displacement-controlled");
             var gC = Factors.GammaC(c.PipelineCondition ?? PipelineCondition.Corroded);
             var ah = In.SteelMaxYieldToTensileRatio ?? 0.92;
             var agw = In.GirthWeldFactor;

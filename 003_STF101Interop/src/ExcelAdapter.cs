@@ -30,7 +30,6 @@ using STF101.Interop.Constants;
 using STF101.Interop.Properties;
 using STF101.Models.Interfaces.InputInterfaces;
 using STF101.Models.Standard.Dcc;
-using STF101.RuntimeValidation.enums;
 using UIOut = STF101.UI.OutputUnits;
 
 
@@ -188,18 +187,16 @@ namespace STF101.Interop
 
         private void _onMomentInputOptionChange(Microsoft.Office.Interop.Excel.Range target)
         {
-            Execute();
-            var od = Inputs.OuterDiameter ?? double.NaN;
-            ((ExcelMomentLoads)Model.MomentLoads).OnMomentTypeChange(od - 2 * (Inputs.Tnom ?? double.NaN), od, Inputs.Emodulus ?? double.NaN);
+            var (id, od, eMod) = SteelSection();
+            ((ExcelMomentLoads)Model.MomentLoads).OnMomentTypeChange(id, od, eMod);
             ClearLccResultsFromMain();
             ClearLccReport();
         }
 
         private void _onForceInputOptionChange(Microsoft.Office.Interop.Excel.Range target)
         {
-            Execute();
-            var od = Inputs.OuterDiameter ?? double.NaN;
-            ((ExcelAxialForceLoads)Model.AxialForceLoads).OnForceTypeChange(od - 2 * (Inputs.Tnom ?? double.NaN), od, Inputs.Emodulus ?? double.NaN);
+            var (id, od, eMod) = SteelSection();
+            ((ExcelAxialForceLoads)Model.AxialForceLoads).OnForceTypeChange(id, od, eMod);
             ClearLccResultsFromMain();
             ClearLccReport();
         }
@@ -740,6 +737,16 @@ namespace STF101.Interop
                 if (map != null) WriteModelSpecificValidationFailure(map.Name, model);
             }
             WriteToStatusInputValidationCell(result);
+        }
+
+        /// <summary>
+        /// The steel pipe's inner and outer diameter and Young's modulus as the sheet now holds them.
+        /// </summary>
+        private (double Id, double Od, double EMod) SteelSection()
+        {
+            Execute();
+            var od = Inputs.OuterDiameter ?? double.NaN;
+            return (od - 2 * (Inputs.Tnom ?? double.NaN), od, Inputs.Emodulus ?? double.NaN);
         }
 
         private void Clear(params string[] names)

@@ -130,16 +130,7 @@ namespace STF101.Interop
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool ParseOnOffToBool(string value)
         {
-            // Exact words, case ignored: "On" or "Off".
-            switch (value.Trim().ToLower())
-            {
-                case "on":
-                    return true;
-                case "off":
-                    return false;
-                default:
-                    throw new ArgumentOutOfRangeException(nameof(value));
-            }
+            return ParseWords(value, "On", "Off");
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -482,16 +473,7 @@ namespace STF101.Interop
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool ParseRunFlagToBool(string value)
         {
-            // "Run" or "Skip", case ignored.
-            switch (value.Trim().ToLower())
-            {
-                case "run":
-                    return true;
-                case "skip":
-                    return false;
-                default:
-                    throw new ArgumentOutOfRangeException(nameof(value));
-            }
+            return ParseWords(value, "Run", "Skip");
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -605,6 +587,16 @@ namespace STF101.Interop
         {
             // ParseCaseDataFormat reads these back as InternalOverPressure and ExternalOverPressure.
             return isInternalOverpressure ? "Internal overpressure" : "External overpressure";
+        }
+
+        /// <summary>
+        /// Exact words, case ignored; any other text is out of range.
+        /// </summary>
+        private static bool ParseWords(string value, string yes, string no)
+        {
+            if (string.Equals(value.Trim(), yes, StringComparison.OrdinalIgnoreCase)) return true;
+            if (string.Equals(value.Trim(), no, StringComparison.OrdinalIgnoreCase)) return false;
+            throw new ArgumentOutOfRangeException(nameof(value));
         }
 
         private static string MapBool(object value, string yes, string no)
