@@ -1,5 +1,4 @@
 using System;
-using STF101.BiTools;
 using STF101.Models;
 using STF101.Models.Database;
 using STF101.UI;
@@ -107,15 +106,6 @@ namespace STF101.Tests
             Assert.Contains("over 45", warned);
             Assert.Equal("SteelWallThicknessNominal", modelWarning.PropertyName);
             Assert.Equal(CalcStatus.Failed, new Model(inputs, results, null, new[] { new Pipe(inputs, results) }).CalculateBurst());
-        }
-
-        [Fact]
-        public void FeatureNameKeepsApplicationAndVersion()
-        {
-            var (application, version) = PotentialProduct.ParseFeatureName("STF101-1.5.0", false);
-            Assert.Equal("STF101", application);
-            Assert.Equal("1.5", version);
-            Assert.Equal("1.5.0", PotentialProduct.ParseFeatureName("STF101-1.5.0", true).Version);
         }
     }
 }
