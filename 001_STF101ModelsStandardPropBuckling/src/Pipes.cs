@@ -65,7 +65,7 @@ namespace STF101.Models
             return (fy, fu);
         }
 
-        private static SafetyClass Class(ModelCase c) => c.SafetyClass ?? SafetyClass.NORMAL;
+        protected static SafetyClass Class(ModelCase c) => c.SafetyClass ?? SafetyClass.NORMAL;
 
         private double Pmin(Model m) => new Loading(In, m.MinPressure, 1.0).Pli;
 
@@ -119,7 +119,7 @@ namespace STF101.Models
             Res.PlasticCollapsePressure = CollapseCheck.Pp(D, Res.CollapseT1, fy, Afab);
             Res.CollapsePressure = CollapseCheck.Pc(D, Res.CollapseT1, fy, Afab, E, Nu, F0,
                 Hub.OnIterationStarting, Hub.OnIterationEnded);
-            Res.CollapseUtilisation = (pe - Res.MinimumPressure) * Factors.GammaM * Factors.GammaSC(Class(c), false) / Res.CollapsePressure;
+            Res.CollapseUtilisation = Factors.ExternalDemand(pe, Res.MinimumPressure, Class(c)) / Res.CollapsePressure;
             Res.CollapseMinimumWallThickness = CollapseCheck.MinimumWallThickness(pe, Res.MinimumPressure, D, fy, Afab, E, Nu, F0, Class(c), Allowances(c, true));
             return CalcStatus.Success;
         }
@@ -275,7 +275,7 @@ namespace STF101.Models
             var pe = ExternalPressure();
             Res.CrushingThickness = Res.PropBucklingMinimumWallThickness - CladAsSteel;
             Res.CladBucklePressure = PropBucklingCheck.Ppr(D, Res.PropBucklingT2 + CladAsSteel, Strength(m.PropBucklingCase).Fy, Afab);
-            Res.CladPropBuckleCheck = (pe - Res.MinimumPressure) * Factors.GammaM * Factors.GammaSC(m.PropBucklingCase.SafetyClass ?? SafetyClass.NORMAL, false) / Res.CladBucklePressure;
+            Res.CladPropBuckleCheck = Factors.ExternalDemand(pe, Res.MinimumPressure, Class(m.PropBucklingCase)) / Res.CladBucklePressure;
             return status;
         }
     }

@@ -36,7 +36,7 @@ public static class CollapseCheck
     /// <summary>(pe - pmin)*gm*gSC/pc(t1).</summary>
     public static double Utilisation(double pe, double pmin, double D, double t1, double fy, double afab, double E, double nu,
         double f0, SafetyClass sc, Action onIterationStarting = null, Action onIterationEnded = null) =>
-        (pe - pmin) * Factors.GammaM * Factors.GammaSC(sc, false) / Pc(D, t1, fy, afab, E, nu, f0, onIterationStarting, onIterationEnded);
+        Factors.ExternalDemand(pe, pmin, sc) / Pc(D, t1, fy, afab, E, nu, f0, onIterationStarting, onIterationEnded);
 
     /// <summary>Nominal wall thickness at utilisation 1 (t1 = t - allowances); NaN when there is none below D/2.</summary>
     public static double MinimumWallThickness(double pe, double pmin, double D, double fy, double afab, double E, double nu,

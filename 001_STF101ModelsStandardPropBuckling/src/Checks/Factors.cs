@@ -25,6 +25,9 @@ public static class Factors
         ? Pick(sc, 1.046, 1.138, 1.308)
         : Pick(sc, 1.04, 1.14, 1.26);
 
+    /// <summary>Factored external overpressure (pe - pmin)*gm*gSC that collapse and propagation buckling resist.</summary>
+    public static double ExternalDemand(double pe, double pmin, SafetyClass sc) => (pe - pmin) * GammaM * GammaSC(sc, false);
+
     /// <summary>Strain resistance factor of the displacement-controlled check.</summary>
     public static double GammaEps(SafetyClass sc) => Pick(sc, 2.0, 2.5, 3.3);
 

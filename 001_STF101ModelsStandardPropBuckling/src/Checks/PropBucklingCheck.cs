@@ -12,7 +12,7 @@ public static class PropBucklingCheck
 
     /// <summary>(pe - pmin)*gm*gSC/ppr.</summary>
     public static double Utilisation(double pe, double pmin, double D, double t2, double fy, double afab, SafetyClass sc) =>
-        Demand(pe, pmin, sc) / Ppr(D, t2, fy, afab);
+        Factors.ExternalDemand(pe, pmin, sc) / Ppr(D, t2, fy, afab);
 
     /// <summary>Nominal wall thickness at utilisation 1 (t2 = t - allowances); NaN when there is none below D/2.</summary>
     public static double MinimumWallThickness(double pe, double pmin, double D, double fy, double afab, SafetyClass sc, double allowances) =>
@@ -27,12 +27,11 @@ public static class PropBucklingCheck
     {
         double ppr = Ppr(D, t2, fy, afab), pprBA = Ppr(dArrestor, tArrestor, fyArrestor, afab);
         double px = ppr + (pprBA - ppr) * (1 - Math.Exp(-20 * t2 * lba / (D * D)));
-        return new ArrestorUtilResult { Utilisation = Demand(pe, pmin, sc) / px, Ppr = ppr, PprArrestor = pprBA, Px = px };
+        return new ArrestorUtilResult { Utilisation = Factors.ExternalDemand(pe, pmin, sc) / px, Ppr = ppr, PprArrestor = pprBA, Px = px };
     }
 
     /// <summary>Water depth at which the unarrested pipe's utilisation reaches 1: (ppr/(gm*gSC) + pmin)/(rho_w*g).</summary>
     public static double MinimumArrestorDepth(double pmin, double rhoWater, double D, double t2, double fy, double afab, SafetyClass sc) =>
         (Ppr(D, t2, fy, afab) / (Factors.GammaM * Factors.GammaSC(sc, false)) + pmin) / (rhoWater * Factors.G);
 
-    private static double Demand(double pe, double pmin, SafetyClass sc) => (pe - pmin) * Factors.GammaM * Factors.GammaSC(sc, false);
 }
