@@ -22,6 +22,16 @@ namespace MelroVel
         public static string No() => "No";
 
         /// <summary>
+        /// The values as one column of cells: Excel writes a one-dimensional array along a row.
+        /// </summary>
+        public static object[,] ToColumn<T>(T[] values)
+        {
+            var column = new object[values.Length, 1];
+            for (var i = 0; i < values.Length; i++) column[i, 0] = values[i];
+            return column;
+        }
+
+        /// <summary>
         /// A cell's value as the given property type; numbers are multiplied by unit to give SI.
         /// </summary>
         public static object FromCell(object value, Type type, double unit = 1.0)

@@ -1,3 +1,4 @@
+using MelroVel;
 using Microsoft.Office.Interop.Excel;
 using STF101.Interop.Constants;
 using STF101.Models.Interfaces.ResultInterfaces;
@@ -38,7 +39,7 @@ public static class ResultWriters
             results.FatalTestAbleStatus,
         };
         // Writes the 17 values in order from the top cell of the column.
-        column.Value2 = CASERESCELLS;
+        column.Value2 = ExcelEnum.ToColumn(CASERESCELLS);
     }
     /// <summary>
     /// Same 17 rows as the standard layout, with liner values in the first six rows.
@@ -64,7 +65,7 @@ public static class ResultWriters
             results.CombinedLoadingCriteria_X_Env,
             results.FatalTestAbleStatus
         };
-        column.Value2 = CASERESCELLS;
+        column.Value2 = ExcelEnum.ToColumn(CASERESCELLS);
     }
     /// <summary>
     /// Clad layout with only 10 rows, so the row order differs from the other two layouts.
@@ -83,7 +84,7 @@ public static class ResultWriters
             results.CombinedLoadingCriteria_X_Env,
             results.FatalTestAbleStatus
         };
-        column.Value2 = CASERESCELLS;
+        column.Value2 = ExcelEnum.ToColumn(CASERESCELLS);
 
     }
 

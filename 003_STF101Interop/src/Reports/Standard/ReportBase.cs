@@ -62,8 +62,8 @@ namespace STF101.Interop.Reports.Standard
         /// </summary>
         protected static void Put(Worksheet sheet, string name, params object[] values)
         {
-            sheet.Names.Item(name).RefersToRange.Value2 = values
-                .Select(v => v == null || v is double d && double.IsNaN(d) ? COMMONCONSTANTS.NOTAPPLICABLE : v).ToArray();
+            sheet.Names.Item(name).RefersToRange.Value2 = MelroVel.ExcelEnum.ToColumn(values
+                .Select(v => v == null || v is double d && double.IsNaN(d) ? COMMONCONSTANTS.NOTAPPLICABLE : v).ToArray());
         }
 
         /// <summary>
