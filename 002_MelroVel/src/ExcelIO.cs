@@ -51,12 +51,12 @@ namespace MelroVel
         public Range GetRange(string name)
         {
             if (string.IsNullOrEmpty(name)) throw new InvalidNameException(name);
-            var xlName = Workbook.Names.Item(name);
+            var xlName = Workbook.Names.FindName(name);
             if (xlName == null)
             {
                 foreach (Worksheet sheet in Workbook.Worksheets)
                 {
-                    xlName = sheet.Names.Item(name);
+                    xlName = sheet.Names.FindName(name);
                     if (xlName != null) break;
                 }
             }
@@ -118,6 +118,18 @@ namespace MelroVel
         {
             try { return action(); }
             catch (COMException e) { throw new ExcelException("Excel failed on '" + name + "': " + e.Message, e); }
+        }
+    }
+
+    public static class NamesExtensions
+    {
+        /// <summary>
+        /// The name, or null where the collection has none: Excel's Item throws for a missing name.
+        /// </summary>
+        public static Name FindName(this Names names, string name)
+        {
+            try { return names.Item(name); }
+            catch (COMException) { return null; }
         }
     }
 }

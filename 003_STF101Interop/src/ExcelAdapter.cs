@@ -139,7 +139,7 @@ namespace STF101.Interop
             if (!sheet.Name.Contains(CASES.CASESHEETIDENTIFIER)) return;
             foreach (var button in new[] { CASES.CASEBURSTRUN, CASES.CASECOLLAPSERUN, CASES.CASEPBUCKRUN, CASES.CASELCCRUN, CASES.CASEDCCRUN })
             {
-                if (sheet.Names.Item(button) == null) throw new CaseSheetButtonException(button);
+                if (sheet.Names.FindName(button) == null) throw new CaseSheetButtonException(button);
             }
         }
 

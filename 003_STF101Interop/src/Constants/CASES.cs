@@ -4,7 +4,8 @@ namespace STF101.Interop.Constants;
 
 /// <summary>
 /// Holds the workbook names used on case sheets. Every public constant string here is picked up by
-/// Names(), so adding one adds a name that must exist in the workbook.
+/// Names(), so adding one adds a name that must exist in the workbook; the template sheet's name and
+/// the identifier text are no names, so they are static readonly.
 /// </summary>
 [ComVisible(false)]
 public class CASES : IExcelNameContainer
@@ -12,11 +13,11 @@ public class CASES : IExcelNameContainer
     /// <summary>
     /// Name of the worksheet that case sheets are copied from.
     /// </summary>
-    public const string TEMPLATESHEETNAME = "Case_templateClean";
+    public static readonly string TEMPLATESHEETNAME = "Case_templateClean";
     /// <summary>
     /// Text used to recognise a worksheet as a case sheet.
     /// </summary>
-    public const string CASESHEETIDENTIFIER = "CaseSheet";
+    public static readonly string CASESHEETIDENTIFIER = "CaseSheet";
 
     // Named ranges
     /// <summary>

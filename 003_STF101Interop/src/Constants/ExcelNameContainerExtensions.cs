@@ -1,3 +1,4 @@
+using MelroVel;
 using Microsoft.Office.Interop.Excel;
 using System.Collections.Generic;
 using System.Linq;
@@ -35,7 +36,7 @@ public static class ExcelNameContainerExtensions
         // ToDictionary throws if two constants share the same string value.
         var addresses = names.ToDictionary(name => name, name =>
         {
-            var wbName = wb.Names.Item(name);
+            var wbName = wb.Names.FindName(name);
             if (wbName != null)
             {
                 return wbName.RefersToRange.Address;

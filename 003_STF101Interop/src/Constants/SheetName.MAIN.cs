@@ -3,12 +3,13 @@ using System.Runtime.InteropServices;
 namespace STF101.Interop.Constants;
 
 /// <summary>
-/// Names of the ranges on the Main sheet. Names() collects every constant here, including SHNAME.
+/// Names of the ranges on the Main sheet. Names() collects every constant here; SHNAME, the sheet's
+/// own name, is static readonly and left out.
 /// </summary>
 [ComVisible(false)]
 public class MAINSHEET : IExcelNameContainer
 {
-    public const string SHNAME = "Main";
+    public static readonly string SHNAME = "Main";
 
     /// <summary>
     /// Program version 

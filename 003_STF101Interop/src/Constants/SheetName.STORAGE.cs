@@ -5,6 +5,6 @@ namespace STF101.Interop.Constants;
 /// </summary>
 public class STORAGESHEET : IExcelNameContainer
 {
-    public const string SHNAME = "Storage";
+    public static readonly string SHNAME = "Storage";
     public const string CASETABLE = "Global_CaseTable";
 }
