@@ -2,10 +2,10 @@
  * Binds pipeline design input to worksheet cells. The private constructor, reached only through
  * Get, builds a Mapper over an ExcelIO and pairs sheet keys with model properties in groups: steel
  * geometry, steel material, liner, water depth and elevation, and buckle arrestor. The material
- * class and strength maps carry validation rules whose limits are fixed from model state at
- * construction. Most properties read their backing value through XlAsFunctional and store written
+ * class and strength maps carry validation rules whose limits are taken from the sheet when the
+ * rules run. Most properties read their backing value through XlAsFunctional and store written
  * values as given. The protected underscore overrides redirect to base members such as SteelSMYS
- * or LinerSMYS, and enum input options are read back through an int cast.
+ * or LinerSMYS, and enum input options are read back through a nullable int cast.
  */
 using System;
 using System.Linq.Expressions;
@@ -45,18 +45,18 @@ namespace STF101.Interop
             DefineMap(k => k.OutOfRoundness, x => x.OutOfRoundness);
             DefineMap(k => k.GirthWeldFactor, x => x.GirthWeldFactor);
 
-            // The limit is 0.9 times SMYS resolved at this moment, or NaN when no steel material
-            // class is set; for example, SMYS 450 gives 405. The validation lambdas capture this
-            // local, so later changes to SMYS or the material class do not move the limit.
-            double limitAlv = _MaterialClass == null ? Double.NaN : 0.9 * _SMYS.Resolve();
+            // The limit is 0.9 times the other strength as the sheet holds it when the rule runs, or
+            // NaN when no steel material class is set; for example, SMYS 450 gives 405 and SMTS 535
+            // gives 481.5.
+            double limitAlv(string strength) => _MaterialClass == null ? Double.NaN : 0.9 * Cell(strength).Resolve();
             // Accepts a missing class or MaterialClass.List; every other class fails validation.
             DefineMap(k => k.MaterialClass, x => x._MaterialClass).WithValueValidation(v => v == null || v == MaterialClass.List);
             // When limitAlv is NaN every comparison with it is false, so this check and the SMTS
-            // check below both fail for every value.
-            DefineMap(k => k.SMYS, x => x._SMYS).WithValueValidation(v => v <= limitAlv);
+            // check below both fail for every value. SMYS must be at most 0.9 times SMTS.
+            DefineMap(k => k.SMYS, x => x._SMYS).WithValueValidation(v => v <= limitAlv(MAINSHEET.SMTS));
             // SMTS must be at least the limit; with SMYS 450 the limit is 405, so an SMTS of 535
             // passes.
-            DefineMap(k => k.SMTS, x => x._SMTS).WithValueValidation(v => limitAlv <= v);
+            DefineMap(k => k.SMTS, x => x._SMTS).WithValueValidation(v => limitAlv(MAINSHEET.SMYS) <= v);
             DefineMap(k => k.Temperature, x => x._Temperature);
             DefineMap(k => k.YieldStressTempearatureDerating, x => x._YieldStressTemperatureDerating);
             DefineMap(k => k.TensileStrengthTemperatureDerating, x => x._TensileStrengthTemperatureDerating);
@@ -72,11 +72,11 @@ namespace STF101.Interop
             DefineMap(k => k.LinerEnabled, x => x.LinerEnabled);
             DefineMap(k => k.LinerType, x => x.LinerType);
 
-            // Same rule as the steel limit, built from the liner material class and liner SMYS.
-            double limitLinerAlv = _LinerMaterialClass == null ? Double.NaN : 0.9 * _LinerSMYS.Resolve();
+            // Same rule as the steel limit, built from the liner material class and liner strengths.
+            double limitLinerAlv(string strength) => _LinerMaterialClass == null ? Double.NaN : 0.9 * Cell(strength).Resolve();
             DefineMap(k => k.LinerMaterialClass, x => x._LinerMaterialClass).WithValueValidation(v => v == null || v == MaterialClass.List);
-            DefineMap(k => k.LinerSMYS, x => x._LinerSMYS).WithValueValidation(v => v <= limitLinerAlv);
-            DefineMap(k => k.LinerSMTS, x => x._LinerSMTS).WithValueValidation(v => limitLinerAlv <= v);
+            DefineMap(k => k.LinerSMYS, x => x._LinerSMYS).WithValueValidation(v => v <= limitLinerAlv(MAINSHEET.LINERSMTS));
+            DefineMap(k => k.LinerSMTS, x => x._LinerSMTS).WithValueValidation(v => limitLinerAlv(MAINSHEET.LINERSMYS) <= v);
             DefineMap(k => k.LinerYieldStressTempearatureDerating, x => x._LinerYieldStressTemperatureDerating);
             DefineMap(k => k.LinerTensileStrengthTemperatureDerating, x => x._LinerTensileStrengthTemperatureDerating);
             DefineMap(k => k.IncidentalToDesignPressureRatio, x => x.IncidentalToDesignPressureRatio);
@@ -115,12 +115,12 @@ namespace STF101.Interop
         }
 
         /// <summary>
-        /// The getter goes through an int cast, so a null base value throws
-        /// InvalidOperationException instead of returning null. The setter passes null through.
+        /// The getter goes through a nullable int cast, so a null base value reads as null. The
+        /// setter passes null through.
         /// </summary>
         public override System.Nullable<DiameterType> SteelDiameterInputOption
         {
-            get { return (DiameterType)((int)base.SteelDiameterInputOption); }
+            get { return (DiameterType?)((int?)base.SteelDiameterInputOption); }
             set { base.SteelDiameterInputOption = value; }
         }
 
@@ -144,7 +144,7 @@ namespace STF101.Interop
 
         public override System.Nullable<ToleranceType> SteelWallThicknessFabricationToleranceInputOption
         {
-            get { return (ToleranceType)((int)base.SteelWallThicknessFabricationToleranceInputOption); }
+            get { return (ToleranceType?)((int?)base.SteelWallThicknessFabricationToleranceInputOption); }
             set { base.SteelWallThicknessFabricationToleranceInputOption = value; }
         }
 
@@ -285,12 +285,12 @@ namespace STF101.Interop
         }
 
         /// <summary>
-        /// Uses the same int cast as SteelDiameterInputOption, so a null base LinerType throws on
-        /// read.
+        /// Uses the same nullable int cast as SteelDiameterInputOption, so a null base LinerType
+        /// reads as null.
         /// </summary>
         public override System.Nullable<LinerType> LinerType
         {
-            get { return (LinerType)((int)base.LinerType); }
+            get { return (LinerType?)((int?)base.LinerType); }
             set { base.LinerType = value; }
         }
 
@@ -404,11 +404,11 @@ namespace STF101.Interop
         }
 
         /// <summary>
-        /// Uses the same int cast, so a null base value throws on read.
+        /// Uses the same nullable int cast, so a null base value reads as null.
         /// </summary>
         public override System.Nullable<DiameterType> ArrestorDiameterInputOption
         {
-            get { return (DiameterType)((int)base.ArrestorDiameterInputOption); }
+            get { return (DiameterType?)((int?)base.ArrestorDiameterInputOption); }
             set { base.ArrestorDiameterInputOption = value; }
         }
 
@@ -561,6 +561,12 @@ namespace STF101.Interop
                 application.EnableEvents = events;
             }
         }
+
+        /// <summary>
+        /// A number on the sheet in SI, as its map reads it.
+        /// </summary>
+        private double? Cell(string name)
+            => ExcelEnum.FromCell(Mapper.IO.Read(name), typeof(double?), Mapper.IO.UnitOf(name)) as double?;
 
         private Map<T> DefineMap<T>(Func<Keys, string> key, Expression<Func<ExcelInputData, T>> property)
             => Mapper.Define(this, key(MapKeys), property);

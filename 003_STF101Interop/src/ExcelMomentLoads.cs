@@ -42,6 +42,8 @@ namespace STF101.Interop
             set
             {
                 _mb.MomentInput = ExcelEnum.ConvertEnumToValue(value);
+                // Every value shown depends on the option, so all of them change.
+                OnPropertyChanged(string.Empty);
             }
         }
         public override double? Functional

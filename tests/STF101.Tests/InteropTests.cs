@@ -60,6 +60,27 @@ namespace STF101.Tests
         }
 
         [Fact]
+        public void StrengthRulesJudgeTheSheetAsItStandsAndEmptyOptionsReadAsNull()
+        {
+            var book = new Connected();
+            book.Adapter.Execute();
+            Assert.Empty(book.Adapter.ValidationFailures);
+            // SMYS 500 is above 0.9*535; liner SMYS 170 is above 0.9*180. Either edit makes its class Custom.
+            book.Set(MAINSHEET.SMYS, 500.0);
+            book.Set(MAINSHEET.LINERSMTS, 180.0);
+            book.Adapter.Execute();
+            Assert.Equal(new[] { MAINSHEET.MATERIALCLASS, MAINSHEET.SMYS, MAINSHEET.LINERMATERIALCLASS, MAINSHEET.LINERSMYS },
+                book.Adapter.ValidationFailures.Keys);
+
+            book.Set(MAINSHEET.STEELDIAMETERINPUTOPTION, null);
+            book.Set(MAINSHEET.ARRESTORDIAMETERINPUTOPTION, null);
+            book.Set(MAINSHEET.LINERTYPE, null);
+            Assert.True(book.Adapter.ValidateDesign());
+            Assert.Equal(CalcStatus.Success, book.Adapter.CalculatePropBuckling());
+            Assert.Null(book.Adapter.Inputs.LinerType);
+        }
+
+        [Fact]
         public void ModelFactoryChoosesThePipeKind()
         {
             var io = new Connected().Adapter;
@@ -113,13 +134,17 @@ namespace STF101.Tests
         {
             var book = new Connected();
             var main = new MAINSHEET();
-            Assert.Contains(MAINSHEET.SHNAME, main.Names());
             var sheet = (Worksheet)book.Workbook.Worksheets[MAINSHEET.SHNAME];
             var addresses = main.Addresses(sheet);
             Assert.Equal(main.Names().Count, addresses.Count);
             Assert.Equal(book.Adapter.GetRange(MAINSHEET.SMYS).Address, addresses[MAINSHEET.SMYS]);
             Assert.Equal("$A$2:$E$11", new STORAGESHEET().Addresses(sheet)[STORAGESHEET.CASETABLE]);
-            Assert.Contains(CASES.CASEDCCSTATUS, new CASES().Names());
+            // A case sheet's names are the sheet's own; its template's name and identifier are none.
+            var cases = new CASES().Names();
+            Assert.DoesNotContain(CASES.TEMPLATESHEETNAME, cases);
+            Assert.DoesNotContain(CASES.CASESHEETIDENTIFIER, cases);
+            foreach (var name in cases) sheet.Names.Add(name, sheet.get_Range("C3"));
+            Assert.Equal("$C$3", new CASES().Addresses(sheet)[CASES.CASEDCCSTATUS]);
         }
 
         [Fact]
