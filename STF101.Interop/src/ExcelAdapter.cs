@@ -8,17 +8,12 @@
  */
 using System;
 using System.Runtime.InteropServices;
-using System.Windows.Forms;
 using MelroVel;
-using System.Diagnostics;
 using log4net;
 using STF101.Models;
 using STF101.Interop.Auth;
-using DNV.One.Licensing.Interface;
-using DNV.One.Licensing.ServiceFactory;
 using FluentValidation;
 using FluentValidation.Results;
-using STF101.RuntimeValidation;
 using STF101.RuntimeValidation.enums;
 using STF101.Validators;
 using System.Collections.Generic;

@@ -7,7 +7,6 @@ using STF101.Interop.Reports.Standard;
 using STF101.Models;
 using STF101.Models.Interfaces.InputInterfaces;
 using STF101.Models.Interfaces.ResultInterfaces;
-using System.Resources;
 
 namespace STF101.Interop
 {

@@ -1,14 +1,7 @@
 using System;
-using MelroVel;
-using MelroVel.Model.Beans;
 
-using STF101.Models.Interfaces.ResultInterfaces;
 using STF101.RuntimeValidation.validationRuntime;
-using STF101.RuntimeValidation;
-using ExcelIO = MelroVel.ExcelIO;
 using System.Collections.Generic;
-using STF101.Interop.Reports;
-using System.IO.Compression;
 using XlEvtManager = STF101.RuntimeValidation.events.ExcelEventHandler;
 using System.Runtime.CompilerServices;
 

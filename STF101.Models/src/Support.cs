@@ -1,9 +1,7 @@
 using System;
-using System.ComponentModel;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
-using STF101.Models;
 
 namespace STF101.Utility
 {

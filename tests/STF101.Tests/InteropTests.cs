@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Linq;
 using Microsoft.Office.Interop.Excel;
 using STF101.Initialization;
 using STF101.Interop;

@@ -1,6 +1,5 @@
 using System;
 using STF101.Models;
-using STF101.Models.Database;
 using STF101.UI;
 using STF101.Utility;
 using STF101.Validators;

@@ -1,9 +1,6 @@
 using MelroVel;
 using Microsoft.Office.Interop.Excel;
-using STF101.Interop.Constants;
 using STF101.Models.Interfaces.ResultInterfaces;
-using System;
-using static System.Double;
 
 namespace STF101.Interop.CaseSheets;
 

@@ -3,7 +3,6 @@
  * tcorr 3 mm, SMYS 450 MPa, SMTS 535 MPa at 20 degC without requirement U (fy 432, fu 513.6 MPa),
  * seamless, E 207 GPa, nu 0.3, f0 0.005, safety class Medium; then the formula branches.
  */
-using STF101.Models;
 using STF101.Models.Standard;
 using STF101.Models.Standard.Burst;
 using STF101.Models.Standard.Collapse;

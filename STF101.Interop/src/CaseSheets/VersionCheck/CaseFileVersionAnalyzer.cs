@@ -3,7 +3,6 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using Newtonsoft.Json.Linq;
 using STF101.Initialization;
-using STF101.Interop.Constants;
 
 namespace STF101.Interop.CaseSheets.VersionCheck;
 

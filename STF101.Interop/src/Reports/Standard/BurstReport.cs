@@ -6,7 +6,6 @@ using log4net;
 using System.Reflection;
 using STF101.Interop.Constants;
 using UIOut = STF101.UI.OutputUnits;
-using UIIn = STF101.UI.InputUnits;
 
 namespace STF101.Interop.Reports.Standard
 {

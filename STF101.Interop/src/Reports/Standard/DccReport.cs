@@ -1,19 +1,17 @@
 /*
- * Dynamic contact curve report type that is created at a named location in a workbook. It imports
- * output, input and SI unit aliases and logs under its own class name.
+ * Displacement-controlled combined loading report type that is created at a named location in a
+ * workbook and logs under its own class name.
  */
 using log4net;
 using System.Reflection;
 using STF101.Interop.Constants;
 using System.Linq;
 using UIOut = STF101.UI.OutputUnits;
-using UIIn = STF101.UI.InputUnits;
-using UISI = STF101.UI.Units;
 
 namespace STF101.Interop.Reports.Standard
 {
     /// <summary>
-    /// STF101 dynamic contact curve report
+    /// STF101 displacement-controlled combined loading report
     /// </summary>
     public class DccReport : ReportBase
     {
