@@ -70,7 +70,7 @@ namespace STF101.Models.Interfaces.ResultInterfaces
         double NominalMinimumTensileStrength { get; }
         double LinerWallThickness { get; }
         double CrushingThickness { get; }
-        double CradMaterialBurstPressure { get; }
+        double CladMaterialBurstPressure { get; }
         double CladBucklePressure { get; }
         double CladPropBuckleCheck { get; }
     }

@@ -265,7 +265,7 @@ namespace STF101.Models
         public override CalcStatus Burst(Model m)
         {
             var status = base.Burst(m);
-            Res.CradMaterialBurstPressure = BurstCheck.Pb(D, Res.BurstT1 + CladAsSteel, Res.BurstFy, Res.BurstFu);
+            Res.CladMaterialBurstPressure = BurstCheck.Pb(D, Res.BurstT1 + CladAsSteel, Res.BurstFy, Res.BurstFu);
             return status;
         }
 

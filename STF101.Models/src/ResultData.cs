@@ -122,7 +122,7 @@ namespace STF101.Models
         public double LinerWallThickness { get; set; } = NaN;
 
         public double CrushingThickness { get; set; } = NaN;
-        public double CradMaterialBurstPressure { get; set; } = NaN;
+        public double CladMaterialBurstPressure { get; set; } = NaN;
         public double CladBucklePressure { get; set; } = NaN;
         public double CladPropBuckleCheck { get; set; } = NaN;
 

@@ -64,7 +64,7 @@ namespace STF101.Tests
             var results = _book.Adapter.Results;
             Assert.Equal(results.CladBucklePressure / 1e6, (double)Cell(CPBREPORT.SHNAME, CPBREPORT.PROPBUCKLINGRESULTS, 2), 9);
             Assert.True(results.CladBucklePressure > results.PropagatingPressure);
-            Assert.Equal(results.CradMaterialBurstPressure / 1e6, (double)Cell(BURSTREPORT.SHNAME, BURSTREPORT.OPERATIONALRESULTS, 6), 9);
+            Assert.Equal(results.CladMaterialBurstPressure / 1e6, (double)Cell(BURSTREPORT.SHNAME, BURSTREPORT.OPERATIONALRESULTS, 6), 9);
         }
     }
 }

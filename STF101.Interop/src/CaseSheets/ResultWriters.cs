@@ -72,7 +72,7 @@ public static class ResultWriters
         double[] CASERESCELLS = {
             results.CrushingThickness,
             results.MinComponentWallThicknessIncludingTolerances,
-            results.CradMaterialBurstPressure,
+            results.CladMaterialBurstPressure,
             results.PressureContainmentCheck,
             results.PressureContainmentCheckStatus,
             results.CladBucklePressure,

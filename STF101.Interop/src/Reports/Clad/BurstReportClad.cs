@@ -29,7 +29,7 @@ public class BurstReportClad : ReportBase
         new BurstReport(XlIo).Create(replace);
         var sheet = GetReportSheet(BURSTREPORT.SHNAME);
         // The clad layer counts towards the burst resistance.
-        PutAt(sheet, BURSTREPORT.OPERATIONALRESULTS, 6, Out(_results.CradMaterialBurstPressure, UI.OutputUnits.Pressure));
+        PutAt(sheet, BURSTREPORT.OPERATIONALRESULTS, 6, Out(_results.CladMaterialBurstPressure, UI.OutputUnits.Pressure));
         Log.Info("Clad burst resistance written");
     }
 }
