@@ -5,7 +5,7 @@
  * class and strength maps carry validation rules whose limits are taken from the sheet when the
  * rules run. Most properties read their backing value through XlAsFunctional and store written
  * values as given. The protected underscore overrides redirect to base members such as SteelSMYS
- * or LinerSMYS, and enum input options are read back through a nullable int cast.
+ * or LinerSMYS, and enum input options are read back as the base holds them.
  */
 using System;
 using System.Linq.Expressions;
@@ -48,17 +48,17 @@ namespace STF101.Interop
             // The limit is 0.9 times the other strength as the sheet holds it when the rule runs, or
             // NaN when no steel material class is set; for example, SMYS 450 gives 405 and SMTS 535
             // gives 481.5.
-            double limitAlv(string strength) => _MaterialClass == null ? Double.NaN : 0.9 * Cell(strength).Resolve();
+            double strengthLimit(string strength) => _MaterialClass == null ? Double.NaN : 0.9 * Cell(strength).Resolve();
             // Accepts a missing class or MaterialClass.List; every other class fails validation.
             DefineMap(k => k.MaterialClass, x => x._MaterialClass).WithValueValidation(v => v == null || v == MaterialClass.List);
-            // When limitAlv is NaN every comparison with it is false, so this check and the SMTS
+            // When strengthLimit is NaN every comparison with it is false, so this check and the SMTS
             // check below both fail for every value. SMYS must be at most 0.9 times SMTS.
-            DefineMap(k => k.SMYS, x => x._SMYS).WithValueValidation(v => v <= limitAlv(MAINSHEET.SMTS));
+            DefineMap(k => k.SMYS, x => x._SMYS).WithValueValidation(v => v <= strengthLimit(MAINSHEET.SMTS));
             // SMTS must be at least the limit; with SMYS 450 the limit is 405, so an SMTS of 535
             // passes.
-            DefineMap(k => k.SMTS, x => x._SMTS).WithValueValidation(v => limitAlv(MAINSHEET.SMYS) <= v);
+            DefineMap(k => k.SMTS, x => x._SMTS).WithValueValidation(v => strengthLimit(MAINSHEET.SMYS) <= v);
             DefineMap(k => k.Temperature, x => x._Temperature);
-            DefineMap(k => k.YieldStressTempearatureDerating, x => x._YieldStressTemperatureDerating);
+            DefineMap(k => k.YieldStressTemperatureDerating, x => x._YieldStressTemperatureDerating);
             DefineMap(k => k.TensileStrengthTemperatureDerating, x => x._TensileStrengthTemperatureDerating);
             DefineMap(k => k.Emodulus, x => x.Emodulus);
             DefineMap(k => k.PoissonsRatio, x => x.PoissonsRatio);
@@ -73,11 +73,11 @@ namespace STF101.Interop
             DefineMap(k => k.LinerType, x => x.LinerType);
 
             // Same rule as the steel limit, built from the liner material class and liner strengths.
-            double limitLinerAlv(string strength) => _LinerMaterialClass == null ? Double.NaN : 0.9 * Cell(strength).Resolve();
+            double linerStrengthLimit(string strength) => _LinerMaterialClass == null ? Double.NaN : 0.9 * Cell(strength).Resolve();
             DefineMap(k => k.LinerMaterialClass, x => x._LinerMaterialClass).WithValueValidation(v => v == null || v == MaterialClass.List);
-            DefineMap(k => k.LinerSMYS, x => x._LinerSMYS).WithValueValidation(v => v <= limitLinerAlv(MAINSHEET.LINERSMTS));
-            DefineMap(k => k.LinerSMTS, x => x._LinerSMTS).WithValueValidation(v => limitLinerAlv(MAINSHEET.LINERSMYS) <= v);
-            DefineMap(k => k.LinerYieldStressTempearatureDerating, x => x._LinerYieldStressTemperatureDerating);
+            DefineMap(k => k.LinerSMYS, x => x._LinerSMYS).WithValueValidation(v => v <= linerStrengthLimit(MAINSHEET.LINERSMTS));
+            DefineMap(k => k.LinerSMTS, x => x._LinerSMTS).WithValueValidation(v => linerStrengthLimit(MAINSHEET.LINERSMYS) <= v);
+            DefineMap(k => k.LinerYieldStressTemperatureDerating, x => x._LinerYieldStressTemperatureDerating);
             DefineMap(k => k.LinerTensileStrengthTemperatureDerating, x => x._LinerTensileStrengthTemperatureDerating);
             DefineMap(k => k.IncidentalToDesignPressureRatio, x => x.IncidentalToDesignPressureRatio);
 
@@ -104,8 +104,7 @@ namespace STF101.Interop
         /// </summary>
         public static ExcelInputData Get(ExcelIO io)
         {
-            var input = new ExcelInputData(io);
-            return input;
+            return new ExcelInputData(io);
         }
 
         public override System.Nullable<double> SteelDiameter
@@ -115,12 +114,11 @@ namespace STF101.Interop
         }
 
         /// <summary>
-        /// The getter goes through a nullable int cast, so a null base value reads as null. The
-        /// setter passes null through.
+        /// The getter and setter pass through to the base, so a null value reads as null.
         /// </summary>
         public override System.Nullable<DiameterType> SteelDiameterInputOption
         {
-            get { return (DiameterType?)((int?)base.SteelDiameterInputOption); }
+            get { return base.SteelDiameterInputOption; }
             set { base.SteelDiameterInputOption = value; }
         }
 
@@ -144,7 +142,7 @@ namespace STF101.Interop
 
         public override System.Nullable<ToleranceType> SteelWallThicknessFabricationToleranceInputOption
         {
-            get { return (ToleranceType?)((int?)base.SteelWallThicknessFabricationToleranceInputOption); }
+            get { return base.SteelWallThicknessFabricationToleranceInputOption; }
             set { base.SteelWallThicknessFabricationToleranceInputOption = value; }
         }
 
@@ -256,11 +254,7 @@ namespace STF101.Interop
             set { ConditionalSteelFabricationFactor = value; }
         }
 
-        /// <summary>
-        /// All three aliases are bool?, so using the SupplementaryRequirementU alias here does not
-        /// change the type.
-        /// </summary>
-        public override ExcelSupplementaryRequirementU MaterialHasLuderPlateau 
+        public override System.Nullable<bool> MaterialHasLuderPlateau 
         { 
             get { return XlAsFunctional(SteelMaterialHasLuderPlateau); }
             set { SteelMaterialHasLuderPlateau = value; }
@@ -285,12 +279,12 @@ namespace STF101.Interop
         }
 
         /// <summary>
-        /// Uses the same nullable int cast as SteelDiameterInputOption, so a null base LinerType
+        /// Passes through to the base as SteelDiameterInputOption does, so a null base LinerType
         /// reads as null.
         /// </summary>
         public override System.Nullable<LinerType> LinerType
         {
-            get { return (LinerType?)((int?)base.LinerType); }
+            get { return base.LinerType; }
             set { base.LinerType = value; }
         }
 
@@ -404,11 +398,11 @@ namespace STF101.Interop
         }
 
         /// <summary>
-        /// Uses the same nullable int cast, so a null base value reads as null.
+        /// Passes through to the base as well, so a null base value reads as null.
         /// </summary>
         public override System.Nullable<DiameterType> ArrestorDiameterInputOption
         {
-            get { return (DiameterType?)((int?)base.ArrestorDiameterInputOption); }
+            get { return base.ArrestorDiameterInputOption; }
             set { base.ArrestorDiameterInputOption = value; }
         }
 
@@ -591,7 +585,7 @@ namespace STF101.Interop
             public string SMYS => MAINSHEET.SMYS;
             public string SMTS => MAINSHEET.SMTS;
             public string Temperature => MAINSHEET.TEMPERATURE;
-            public string YieldStressTempearatureDerating => MAINSHEET.YIELDSTRESSTEMPERATUREDERATING;
+            public string YieldStressTemperatureDerating => MAINSHEET.YIELDSTRESSTEMPERATUREDERATING;
             public string TensileStrengthTemperatureDerating => MAINSHEET.TENSILESTRENGTHTEMPERATUREDERATING;
             public string Emodulus => MAINSHEET.EMODULUS;
             public string PoissonsRatio => MAINSHEET.POISSONSRATIO;
@@ -606,7 +600,7 @@ namespace STF101.Interop
             public string LinerMaterialClass => MAINSHEET.LINERMATERIALCLASS;
             public string LinerSMYS => MAINSHEET.LINERSMYS;
             public string LinerSMTS => MAINSHEET.LINERSMTS;
-            public string LinerYieldStressTempearatureDerating => MAINSHEET.LINERYIELDSTRESSTEMPERATUREDERATING;
+            public string LinerYieldStressTemperatureDerating => MAINSHEET.LINERYIELDSTRESSTEMPERATUREDERATING;
             public string LinerTensileStrengthTemperatureDerating => MAINSHEET.LINERTENSILESTRENGTHTEMPERATUREDERATING;
             public string IncidentalToDesignPressureRatio => MAINSHEET.INCIDENTALTODESIGNPRESSURERATIO;
             public string WaterDepth => MAINSHEET.WATERDEPTH;
