@@ -40,7 +40,7 @@ namespace MelroVel
 
         public void Connect(Workbook workbook)
         {
-            Module1.Initialize();
+            MelroVelInitializer.Initialize();
             Workbook = workbook;
             Application = workbook.Application;
             ScreenUpdating = new ExcelScreenUpdating(Application);

@@ -114,7 +114,7 @@ namespace MelroVel
     }
 }
 
-internal class Module1
+internal class MelroVelInitializer
 {
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static void Initialize()

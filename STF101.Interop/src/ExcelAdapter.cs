@@ -612,11 +612,11 @@ namespace STF101.Interop
         /// <param name="validationSeverity"></param>
         /// <param name="validationFailures"></param>
         /// <param name="result"></param>
-        /// <param name="validationSeverity1"></param>
+        /// <param name="currentSeverity"></param>
         private void WriteToInputValidationStatusCell(ValidationSeverity validationSeverity, List<ValidationFailure> validationFailures, 
-            ValidationResult result, ValidationSeverity validationSeverity1)
+            ValidationResult result, ValidationSeverity currentSeverity)
         {
-            _statusSeverity = (ValidationSeverity)Math.Max((int)validationSeverity, (int)validationSeverity1);
+            _statusSeverity = (ValidationSeverity)Math.Max((int)validationSeverity, (int)currentSeverity);
             _statusMessages.AddRange(validationFailures.Select(failure => failure.ErrorMessage));
             var warnings = _runtimeValidation.WarningMessagesRuntime.Select(warning => warning.Message);
             Write(MAINSHEET.STATUSINPUTVALIDATION, _statusSeverity == ValidationSeverity.Info ? "Inputs are valid" : _statusSeverity.ToString());
