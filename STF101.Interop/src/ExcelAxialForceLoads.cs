@@ -50,8 +50,7 @@ namespace STF101.Interop
         {
             get
             {
-                ForceInputOption? value = Utility.Conversion.Bridge.ToAxialForceInputOptionOrNull(XlAsString(base.InputOption));
-                return value;
+                return Utility.Conversion.Bridge.ToAxialForceInputOptionOrNull(XlAsString(base.InputOption));
             }
             set
             {

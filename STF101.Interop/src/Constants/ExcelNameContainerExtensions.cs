@@ -19,8 +19,7 @@ public static class ExcelNameContainerExtensions
         // IsLiteral with !IsInitOnly keeps const fields only, so static readonly fields are not
         // collected.
         var fields = obj.GetType().GetFields(BindingFlags.Public | BindingFlags.Static | BindingFlags.FlattenHierarchy).Where(fi => fi.IsLiteral && !fi.IsInitOnly);
-        var names = fields.Select(x => x.GetRawConstantValue()).Cast<string>().ToList();
-        return names;
+        return fields.Select(x => x.GetRawConstantValue()).Cast<string>().ToList();
     }
 
     /// <summary>
@@ -32,9 +31,8 @@ public static class ExcelNameContainerExtensions
         // The sheet's Parent is cast to Workbook, so the sheet must belong to a workbook.
         var wb = (Workbook)sheet.Parent;
 
-        var names = obj.Names();
         // ToDictionary throws if two constants share the same string value.
-        var addresses = names.ToDictionary(name => name, name =>
+        return obj.Names().ToDictionary(name => name, name =>
         {
             var wbName = wb.Names.FindName(name);
             if (wbName != null)
@@ -45,7 +43,5 @@ public static class ExcelNameContainerExtensions
             var wsName = sheet.Names.Item(name);
             return wsName.RefersToRange.Address;
         });
-
-        return addresses;
     }
 }

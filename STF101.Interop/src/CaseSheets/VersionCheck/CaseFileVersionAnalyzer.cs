@@ -29,7 +29,7 @@ public static class CaseFileVersionAnalyzer
             }
 
             // Look for the version number.
-            if (jObjRun.TryGetValue("AssemblyInformationalVersion", out var legacyVersionToken) && jObjRun["AssemblyInformationalVersion"] is JValue caseFileVersion)
+            if (jObjRun.TryGetValue("AssemblyInformationalVersion", out var versionToken) && versionToken is JValue caseFileVersion)
             {
                 // A JSON null value would make Value null here, and ToString would then throw.
                 result = caseFileVersion.Value.ToString();
@@ -40,10 +40,10 @@ public static class CaseFileVersionAnalyzer
         {
             if (objRunGeneral is not JObject jObjRunGeneral) {
                 result = null; return false;
-            };
+            }
 
             // Look for the version number.
-            if (jObjRunGeneral.TryGetValue("VersionProgram", out var legacyVersionToken) && jObjRunGeneral["VersionProgram"] is JValue caseFileVersionLegacy)
+            if (jObjRunGeneral.TryGetValue("VersionProgram", out var legacyVersionToken) && legacyVersionToken is JValue caseFileVersionLegacy)
             {
                 result = caseFileVersionLegacy.Value.ToString();
                 return true;
@@ -101,8 +101,7 @@ public static class CaseFileVersionAnalyzer
                 new Version(1, 4, 0),
             };
 
-            var isLegacyCompatible = legacyVersions.Any(item => item.Equals(caseFileVersionShort));
-            return isLegacyCompatible;
+            return legacyVersions.Any(item => item.Equals(caseFileVersionShort));
         }
 
         // CompareTo treats an undefined build number as lower than 0, so 1.4 sorts before 1.4.0.
@@ -110,7 +109,7 @@ public static class CaseFileVersionAnalyzer
         {
             if (ValidateLegacyModelConversion())
             {
-                App.ShowMessage($"The case you're loading is currently running on an older version ({caseFileVersion.ToString()}). Automatic conversion is available.", DialogType.Info);
+                App.ShowMessage($"The case you're loading is currently running on an older version ({caseFileVersion}). Automatic conversion is available.", DialogType.Info);
             }
             else
             {
