@@ -45,14 +45,14 @@ namespace STF101.Interop.Reports.Standard
             Put(sheet, BURSTREPORT.TESTCODECHECK, r.BurstTestUtilisation);
             Put(sheet, BURSTREPORT.TESTSTATUS, Parsers.MapUtilisationText(r.BurstTestUtilisation));
             Log.Info("Burst report written");
-            }
+        }
 
-            /// <summary>
-            /// Pressure, reference depth, content density, incidental ratio, safety class and the yield
-            /// derating that the case includes.
-            /// </summary>
-            private object[] PressureInputs(STF101.Models.PressureLoadCase pressure, STF101.Models.ModelCase check, double? incidentalRatio)
-            {
+        /// <summary>
+        /// Pressure, reference depth, content density, incidental ratio, safety class and the yield
+        /// derating that the case includes.
+        /// </summary>
+        private object[] PressureInputs(STF101.Models.PressureLoadCase pressure, STF101.Models.ModelCase check, double? incidentalRatio)
+        {
             return new[] { Out(pressure.PressureInternal, UIOut.Pressure), pressure.ReferenceDepth, pressure.MassDensityInternal, incidentalRatio,
                 Parsers.MapSafetyClass(check.SafetyClass), Out(check.IncludeDerating == true ? Inputs.SteelYieldStressTemperatureDerating : 0, UIOut.Stress) };
         }
